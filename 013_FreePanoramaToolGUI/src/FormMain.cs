@@ -14,6 +14,7 @@ using FreePanoramaTool.GUI.UserControls;
 using log4net;
 using System.Diagnostics;
 using ValvobexBSWObjects;
+using Mosaik;
 
 namespace FreePanoramaTool.GUI
 {
@@ -340,11 +341,11 @@ namespace FreePanoramaTool.GUI
 		void ViewStyleToolbar_ViewstyleChanged(object sender, ViewStyleChangedEventArgs e)
 		{
 			if (_activeTab == Tabs.Library)
-				_libraryControl.ViewstyleChanged(e.Viewstyle);
+				_libraryControl.ViewstyleChanged(e.NewViewStyle);
 
 			// Film strip uses 50x50 thumbnails and every other style uses LargeThumbnailSize. This
 			// runs in every view, not only in the library.
-			if (e.Viewstyle == ViewStyleToolbar.ImageViewStyle.FilmStrip)
+			if (e.NewViewStyle == ViewStyleToolbar.ImageViewStyle.FilmStrip)
 				_fileViewControl.SetThumbnailSize(SmallThumbnailSize);
 			else
 				_fileViewControl.SetThumbnailSize(LargeThumbnailSize);

@@ -4,6 +4,7 @@ using FreePanoramaTool.GUI.Languages;
 using FreePanoramaTool.GUI.Dialogs;
 using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
+using Mosaik;
 
 namespace FreePanoramaTool.GUI.Objects
 {

@@ -13,6 +13,7 @@ using FreePanoramaTool.GUI.Properties;
 using ValvobexThemes;
 using Valvobex.Cronos.LicenseManager;
 using log4net;
+using Mosaik;
 
 namespace FreePanoramaTool.GUI.UserControls
 {
@@ -93,8 +94,8 @@ namespace FreePanoramaTool.GUI.UserControls
             _labelTools.Font = _fontNormal;
             _labelPipe1.ForeColor = _colorUnselected;
 
-            Color color;
-            Font fontStyle = ParseStylesheet.GetFontStyle("Misc", "Organise", "MainToolbar", "Label", out color);
+            Color color = Color.Empty;
+            Font fontStyle = ParseStylesheet.GetFontStyle("Misc", "Organise", "MainToolbar", "Label", ref color);
             _labelOptions.ForeColor = color;
             _labelHelp.ForeColor = color;
             _labelExit.ForeColor = color;
