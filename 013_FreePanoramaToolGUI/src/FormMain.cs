@@ -133,6 +133,7 @@ namespace FreePanoramaTool.GUI
 
 		void FormMain_Load(object sender, EventArgs e)
 		{
+			MruProjects.ReadProjectsFromRegistry();
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ namespace LogicNP.FolderViewControl
 
     public class FolderNode
     {
-        internal FolderNode(TreeNode node) { Path = (string)node.Tag; Pidl = new PIDL(Path); }
+        public FolderNode(string path) { Path = path; Pidl = new PIDL(path); }
         public string Path { get; private set; }
         public PIDL Pidl { get; private set; }
     }
@@ -43,7 +43,7 @@ namespace LogicNP.FolderViewControl
         {
             _tree.BeforeExpand += (s, e) => Fill(e.Node);
             _tree.AfterSelect += Tree_AfterSelect;
-            _tree.NodeMouseClick += (s, e) => NodeClick?.Invoke(this, new FolderViewEventArgs(new FolderNode(e.Node)));
+            _tree.NodeMouseClick += (s, e) => NodeClick?.Invoke(this, new FolderViewEventArgs(new FolderNode((string)e.Node.Tag)));
             _tree.Click += (s, e) => OnClick(e);
             Controls.Add(_tree);
             RefreshView();
@@ -119,7 +119,7 @@ namespace LogicNP.FolderViewControl
         {
             if (FileView != null)
                 FileView.CurrentFolder = (string)e.Node.Tag;
-            AfterSelect?.Invoke(this, new FolderViewEventArgs(new FolderNode(e.Node)));
+            AfterSelect?.Invoke(this, new FolderViewEventArgs(new FolderNode((string)e.Node.Tag)));
         }
 
         protected override void OnBackColorChanged(EventArgs e)
