@@ -12,6 +12,7 @@ using Valvobex.Cronos.Filter;
 using Valvobex.Cronos.ImageProcessing;
 using Valvobex.Cronos.IR.Formats;
 using Valvobex.Cronos.IR;
+using Valvobex.Cronos.Windows;
 
 namespace Mosaik
 {

@@ -50,7 +50,7 @@ namespace Mosaik
             set;
         }
 
-        public TaggedImage TaggedImage
+        public Mosaik.TaggedImage TaggedImage
         {
             get;
             set;

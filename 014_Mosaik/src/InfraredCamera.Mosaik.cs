@@ -9,7 +9,8 @@ namespace Mosaik
     using Valvobex.Cronos.IR.Formats;
     using ValvobexBSWObjects;
     using log4net;
-    using Mosaik.Languages;
+    using global::Mosaik.Languages;
+    using Valvobex.Cronos.Windows;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -222,15 +222,89 @@ namespace DevComponents.DotNetBar
         public eColorSchemePart HotGripLightColorSchemePart { get; set; }
     }
 
-    /// <summary>A tool or status bar: a strip docked to an edge of its form.</summary>
+    /// <summary>A tool or status bar: a strip docked to an edge of its form, showing its items as buttons.</summary>
     public class Bar : Control, ISupportInitialize
     {
+        private readonly ToolStrip _strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Visible = false };
+        private readonly BaseItem _root;
+
+        public Bar()
+        {
+            _root = new BarRoot(this);
+            Items = _root.SubItems;
+            Controls.Add(_strip);
+        }
+
+        public SubItemsCollection Items { get; private set; }
         public eBarType BarType { get; set; }
         public eGrabHandleStyle GrabHandleStyle { get; set; }
         public bool Stretch { get; set; }
         public eDotNetBarStyle Style { get; set; }
+        public eDockSide DockSide { get; set; }
+
+        public eOrientation DockOrientation
+        {
+            get { return _strip.LayoutStyle == ToolStripLayoutStyle.VerticalStackWithOverflow ? eOrientation.Vertical : eOrientation.Horizontal; }
+            set { _strip.LayoutStyle = value == eOrientation.Vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow; }
+        }
+
         public void BeginInit() { }
-        public void EndInit() { }
+        public void EndInit() => RecalcLayout();
+
+        /// <summary>Shows the items again, as they are now.</summary>
+        public void RecalcLayout()
+        {
+            _strip.Items.Clear();
+            foreach (BaseItem item in Items)
+            {
+                ToolStripItem shown = ToToolStrip(item);
+                if (shown == null)
+                    continue;
+                if (item.BeginGroup && _strip.Items.Count > 0)
+                    _strip.Items.Add(new ToolStripSeparator());
+                _strip.Items.Add(shown);
+            }
+            _strip.Visible = _strip.Items.Count > 0;
+        }
+
+        private static ToolStripItem ToToolStrip(BaseItem item)
+        {
+            var container = item as ControlContainerItem;
+            if (container != null)
+                return container.Control == null ? null : new ToolStripControlHost(container.Control);
+            var button = item as ButtonItem;
+            if (button == null)
+                return null;
+            ToolStripItem shown;
+            if (button.SubItems.Count > 0)
+            {
+                var dropDown = new ToolStripDropDownButton(button.Text, button.Image);
+                foreach (BaseItem sub in button.SubItems)
+                {
+                    ToolStripItem subItem = ToToolStrip(sub);
+                    if (subItem != null)
+                        dropDown.DropDownItems.Add(subItem);
+                }
+                shown = dropDown;
+            }
+            else
+            {
+                shown = new ToolStripButton(button.Text, button.Image, (s, e) => button.RaiseClick());
+            }
+            shown.DisplayStyle = button.Image != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
+            shown.ToolTipText = button.Tooltip;
+            shown.Enabled = button.Enabled;
+            shown.Visible = button.Visible;
+            return shown;
+        }
+
+        private class BarRoot : BaseItem
+        {
+            private readonly Bar _bar;
+            public BarRoot(Bar bar) { _bar = bar; }
+            public override Control ContainerControl => _bar;
+            public override void Refresh() => _bar.RecalcLayout();
+        }
     }
 
     public class Office2007Form : Form
@@ -277,17 +351,17 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>Base of the items that bars and groups hold.</summary>
+    /// <summary>Base of the items that bars and groups hold. A change of how it shows is passed to its container.</summary>
     public class BaseItem : Component
     {
         private string _text;
+        private bool _visible = true;
+        private bool _enabled = true;
 
         public BaseItem() { SubItems = new SubItemsCollection(this); }
 
         public string Name { get; set; }
         public object Tag { get; set; }
-        public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
         public bool BeginGroup { get; set; }
         public Cursor Cursor { get; set; }
         public BaseItem Parent { get; internal set; }
@@ -297,7 +371,19 @@ namespace DevComponents.DotNetBar
         public virtual string Text
         {
             get { return _text; }
-            set { _text = value; Refresh(); }
+            set { _text = value; Changed(); }
+        }
+
+        public bool Visible
+        {
+            get { return _visible; }
+            set { _visible = value; Changed(); }
+        }
+
+        public bool Enabled
+        {
+            get { return _enabled; }
+            set { _enabled = value; Changed(); }
         }
 
         public event EventHandler Click;
@@ -307,6 +393,14 @@ namespace DevComponents.DotNetBar
         public virtual void RecalcSize() => ContainerControl?.PerformLayout();
 
         public virtual void Refresh() => ContainerControl?.Invalidate();
+
+        protected void Changed()
+        {
+            if (Parent != null)
+                Parent.Refresh();
+            else
+                Refresh();
+        }
     }
 
     public class SubItemsCollection : CollectionBase
@@ -317,7 +411,13 @@ namespace DevComponents.DotNetBar
 
         public BaseItem this[int index] => (BaseItem)List[index];
 
-        public int Add(BaseItem item) { item.Parent = _owner; return List.Add(item); }
+        public int Add(BaseItem item)
+        {
+            item.Parent = _owner;
+            int index = List.Add(item);
+            _owner.Refresh();
+            return index;
+        }
 
         public void AddRange(BaseItem[] items)
         {
@@ -331,7 +431,17 @@ namespace DevComponents.DotNetBar
     {
         public ButtonItem() { }
         public ButtonItem(string name, string text) { Name = name; Text = text; }
-        public Image Image { get; set; }
+        public string Tooltip { get; set; }
+        public int ImagePaddingHorizontal { get; set; }
+        public bool AutoExpandOnClick { get; set; }
+
+        public Image Image
+        {
+            get { return _image; }
+            set { _image = value; Changed(); }
+        }
+
+        private Image _image;
         public bool Checked { get; set; }
         public eMenuVisibility MenuVisibility { get; set; }
         public ePopupSide PopupSide { get; set; }
