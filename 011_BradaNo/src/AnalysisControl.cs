@@ -68,7 +68,7 @@ namespace BradaNo
             int rows = 0;
             int height = 0;
 
-            if (FileInformation.TypeOfFile == ImageTypeEnum.R_JPEG)
+            if (FileInformation.TypeOfFile == FileInformation.FileType.IRImage)
             {
                 // Add Humidity and Insulation Alarms if present
                 if (FileInformation.HumidityAlarms.Count > 0)

@@ -307,7 +307,7 @@ namespace BradaNo
       {
         if (IsJpeg(fileName) == true)
         {
-          using (Exif exif = new Exif())
+          using (var exif = new Valvobex.Cronos.Metadata.Association.Exif())
           {
             AssociatedImage associatedImage = exif.GetAssociatedImage(fileName);
 

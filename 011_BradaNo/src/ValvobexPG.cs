@@ -192,7 +192,7 @@ namespace BradaNo
 			this.cameraPropertiesControl1.SerialNumber = FileInformation.CameraInfo.serialNumber;
 			
 			// If this is a temperature image then process the Parameter information
-			if (FileInformation.TypeOfFile == FileInformation.FileType.RadiometricIRJPEG)
+			if (FileInformation.TypeOfFile == FileInformation.FileType.IRImage)
 			{
 				// Only radiometric IR JPEGs carry these five parameters. The else branch blanks
 				// every one of them, so values from a previously shown temperature image do not

@@ -452,6 +452,7 @@ namespace DevComponents.DotNetBar
     {
         public Control Control { get; set; }
         public bool AllowItemResize { get; set; }
+        public bool Stretch { get; set; }
         public eMenuVisibility MenuVisibility { get; set; }
     }
 
@@ -501,7 +502,7 @@ namespace DevComponents.DotNetBar
         public ExplorerBar()
         {
             Groups = new GroupCollection(this);
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public GroupCollection Groups { get; private set; }

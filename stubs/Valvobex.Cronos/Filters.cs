@@ -73,10 +73,23 @@ namespace Valvobex.Cronos.Filter
             return result;
         }
 
+        public static Scale ScaleOf(ColorDistribution distribution)
+        {
+            switch (distribution)
+            {
+                case ColorDistribution.SignalLinear: return Scale.Signal;
+                case ColorDistribution.TemperatureLinear: return Scale.Temperature;
+                case ColorDistribution.DigitalDetailEnhancement: return Scale.Detail;
+                default: return Scale.Equalized;
+            }
+        }
+
         public static PixelBuffer Buffer(IFrame frame, Scale scale)
         {
             var irFrame = (IRFrame)frame;
             double[] levels = Levels(irFrame, scale);
+            if (irFrame.Owner.Palette.Inverted)
+                levels = levels.Select(l => 1 - l).ToArray();
             var buffer = new PixelBuffer(irFrame.Width, irFrame.Height, IR.Formats.PixelFormat.ARGB32);
             for (int i = 0; i < levels.Length; i++)
             {

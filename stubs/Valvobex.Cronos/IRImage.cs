@@ -75,6 +75,23 @@ namespace Valvobex.Cronos.IR
             new Range(_image.Temperature.CurrentFromKelvin(minC + 273.15), _image.Temperature.CurrentFromKelvin(maxC + 273.15));
     }
 
+    /// <summary>The colours the image is shown in.</summary>
+    public class Palette
+    {
+        public string PaletteIdentifier { get; set; } = "Iron";
+        /// <summary>Hot shown dark and cold shown bright.</summary>
+        public bool Inverted { get; set; }
+    }
+
+    /// <summary>The thermal image fused with the visual picture the camera took with it.</summary>
+    public class ImageFusion
+    {
+        private readonly IRImage _image;
+        internal ImageFusion(IRImage image) { _image = image; }
+        public bool Valid => _image.Frame.IsValid;
+        public Bitmap Image() => ((Formats.PixelBuffer)Filter.Colorization.Fuse(_image.Frame, _image.Frame.Mode != FusionMode.Fusion)).ToBitmap();
+    }
+
     public class CameraInformation
     {
         public string Model { get; set; } = string.Empty;
@@ -214,6 +231,8 @@ namespace Valvobex.Cronos.IR
         public Measurement Measurement { get; private set; }
         public AlarmCollection Alarms { get; private set; } = new AlarmCollection();
         public ExternalSensorCollection ExternalSensors { get; private set; } = new ExternalSensorCollection();
+        public Palette Palette { get; } = new Palette();
+        public ImageFusion ImageFusion => new ImageFusion(this);
         public string Description { get; set; } = string.Empty;
         public DateTime DateTime { get; set; } = DateTime.Now;
         public double Emissivity { get; set; } = 0.95;
@@ -258,6 +277,9 @@ namespace Valvobex.Cronos.IR
 
         public MeasuredValue Min => Current(ObjectKelvins(AllPixels()).DefaultIfEmpty(0).Min());
         public MeasuredValue Max => Current(ObjectKelvins(AllPixels()).DefaultIfEmpty(0).Max());
+
+        /// <summary>The frame coloured with the image's palette and colour distribution.</summary>
+        public Bitmap Image() => Filter.Colorization.Colorize(Frame, Filter.Colorization.ScaleOf(Frame.ColorDistribution));
 
         public void Dispose()
         {
