@@ -67,11 +67,11 @@ namespace ValvobexBSWObjects
         /// <summary>The file a shortcut points to; any other path is returned as it is.</summary>
         public static string GetShortcutTarget(string shortcut)
         {
-            var buffer = new StringBuilder(4096);
-            int length = readlink(Native(shortcut), buffer, buffer.Capacity);
+            var buffer = new byte[4096];
+            int length = readlink(Native(shortcut), buffer, buffer.Length);
             if (length <= 0)
                 return shortcut;
-            string target = buffer.ToString(0, length);
+            string target = Encoding.UTF8.GetString(buffer, 0, length);
             return Path.IsPathRooted(target) ? target : Path.GetFullPath(Path.Combine(Path.GetDirectoryName(shortcut), target));
         }
 
@@ -94,7 +94,7 @@ namespace ValvobexBSWObjects
         private static extern int symlink(string target, string linkPath);
 
         [DllImport("libc", SetLastError = true)]
-        private static extern int readlink(string path, StringBuilder buffer, int size);
+        private static extern int readlink(string path, byte[] buffer, int size);
     }
 
     /// <summary>

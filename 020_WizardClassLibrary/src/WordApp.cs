@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Threading;
 using System.IO;
 using NSpring.Logging;
+using Word = Microsoft.Office.Interop.Word;
+using Office = Microsoft.Office.Core;
 
 // Public class for the WordApp
 

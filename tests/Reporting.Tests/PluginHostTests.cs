@@ -69,7 +69,7 @@ namespace Reporting.Tests
                 plugin.AllowUnload = false;
                 Private.Call(toolbar, "LabelClick", Private.Get<LabelX>(toolbar, "_labelLibrary"), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.Equal(2, form.SelectedTab);
-                Assert.True((bool)Private.Call(form, "CancelExit"));
+                Assert.False(toolbar.AskPluginIfItIsOkToClose());
                 Assert.Equal(2, plugin.UnloadQuestions);
 
                 string qc = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Sample Vendor", "BSW", "QC");

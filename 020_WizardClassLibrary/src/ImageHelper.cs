@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Valvobex.Cronos;
+using Valvobex.Cronos.IR;
+
+namespace WizardClassLibrary
+{
+    /// <summary>
+    /// Opens an image for a report: whether it is an IR image or a photo, its size, a thumbnail
+    /// and, for IR images, its text comments.
+    /// </summary>
+    public class ImageHelper
+    {
+        private const int ThumbnailSide = 160;
+        private IRImage _irImage;
+
+        public bool IsIR { get; private set; }
+        public bool IsPhoto { get; private set; }
+        public int Width { get; private set; }
+        public int Height { get; private set; }
+        public Image Thumbnail { get; private set; }
+
+        /// <summary>False when the file is no image.</summary>
+        public bool OpenImage(string fileName)
+        {
+            IsIR = IsPhoto = false;
+            Thumbnail = null;
+            _irImage = null;
+            try
+            {
+                using (Image picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileName))))
+                {
+                    Width = picture.Width;
+                    Height = picture.Height;
+                    double scale = Math.Min(1.0, (double)ThumbnailSide / Math.Max(picture.Width, picture.Height));
+                    Thumbnail = new Bitmap(picture, Math.Max(1, (int)(picture.Width * scale)), Math.Max(1, (int)(picture.Height * scale)));
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            try
+            {
+                var image = new IRImage();
+                IRIO.Open(fileName, image);
+                _irImage = image;
+                IsIR = true;
+            }
+            catch (Exception)
+            {
+                IsPhoto = true;
+            }
+            return true;
+        }
+
+        /// <summary>The text comments of the IR image opened last; none for a photo.</summary>
+        public List<TextComment> GetTextComments()
+        {
+            if (_irImage == null)
+                return new List<TextComment>();
+            return _irImage.Annotations.TextAnnotations.Select(t => new TextComment { CommentLabel = t.Label, CommentValue = t.Value }).ToList();
+        }
+
+        public bool HasVoiceComment(string fileName)
+        {
+            return OpenImage(fileName) && _irImage != null && _irImage.Annotations.VoiceAnnotation.HasVoiceAnnotation;
+        }
+    }
+}
