@@ -15,41 +15,7 @@ namespace Reporting.Tests
 {
     public class WizardClassLibraryTests
     {
-        static readonly string Cache = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "VALVOBEX Systems", "VALVOBEX Reporter", "Wizard");
-
-        static string LogFile(string name) => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "VALVOBEX Systems", "VALVOBEX Reporter", name);
-
-        static TemplateFile Template(string fileName, params int[][] pages)
-        {
-            var template = new TemplateFile { FileName = fileName };
-            for (int p = 0; p < pages.Length; p++)
-            {
-                var page = new TemplatePage { PageNo = p + 1 };
-                page.TemplatePageObjects.AddRange(Enumerable.Repeat(TemplatePageObject.TemplatePageObjectType.IR, pages[p][0])
-                    .Concat(Enumerable.Repeat(TemplatePageObject.TemplatePageObjectType.Photo, pages[p][1]))
-                    .Select(t => new TemplatePageObject { ObjectType = t }));
-                template.TemplatePages.Add(page);
-            }
-            return template;
-        }
-
-        /// <summary>A template with its analysis in the cache, as the Word add-in leaves it.</summary>
-        static string CachedTemplate(TemplateFile info)
-        {
-            Directory.CreateDirectory(Cache);
-            string infoFile = Path.Combine(Cache, Guid.NewGuid().ToString("N") + ".xml");
-            using (var file = File.Create(infoFile))
-                new XmlSerializer(typeof(TemplateFile)).Serialize(file, info);
-            var dictionary = new TemplateDictionary();
-            string dicFile = Path.Combine(Cache, "dotdic.xml");
-            if (File.Exists(dicFile))
-                using (var file = File.OpenRead(dicFile))
-                    dictionary = (TemplateDictionary)new XmlSerializer(typeof(TemplateDictionary)).Deserialize(file);
-            dictionary.AddInfoFile(infoFile, info.FileName);
-            using (var file = File.Create(dicFile))
-                new XmlSerializer(typeof(TemplateDictionary)).Serialize(file, dictionary);
-            return infoFile;
-        }
+        internal static string LogFile(string name) => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "VALVOBEX Systems", "VALVOBEX Reporter", name);
 
         [Fact]
         public void TemplateInfoComesFromTheCacheUntilTheTemplateChanges()
@@ -57,7 +23,7 @@ namespace Reporting.Tests
             string templateFile = Path.Combine(Run.TempDir(), "inspection.dotx");
             File.WriteAllText(templateFile, "template");
             File.SetLastWriteTime(templateFile, DateTime.Now.AddHours(-1));
-            CachedTemplate(Template(templateFile, new[] { 0, 0 }, new[] { 2, 1 }));
+            TemplateCache.Add(TemplateCache.Template(templateFile, new[] { 0, 0 }, new[] { 2, 1 }));
             var log = new Log();
             log.StartLogging("cache.log");
             bool found;
@@ -76,9 +42,9 @@ namespace Reporting.Tests
         [Fact]
         public void PatchingMovesTheCacheToAnotherProfile()
         {
-            CachedTemplate(Template("/Users/olduser/Templates/report.dotx", new[] { 1, 0 }));
+            TemplateCache.Add(TemplateCache.Template("/Users/olduser/Templates/report.dotx", new[] { 1, 0 }));
             new TemplateFiles().PatchDictionary("newuser");
-            var dictionary = (TemplateDictionary)new XmlSerializer(typeof(TemplateDictionary)).Deserialize(new StringReader(File.ReadAllText(Path.Combine(Cache, "dotdic.xml"))));
+            var dictionary = (TemplateDictionary)new XmlSerializer(typeof(TemplateDictionary)).Deserialize(new StringReader(File.ReadAllText(Path.Combine(TemplateCache.Folder, "dotdic.xml"))));
             Assert.NotNull(dictionary.GetInfoFile("/Users/newuser/Templates/report.dotx"));
             Assert.Null(dictionary.GetInfoFile("/Users/olduser/Templates/report.dotx"));
         }
@@ -86,7 +52,7 @@ namespace Reporting.Tests
         [Fact]
         public void TemplateQueriesFindTheImagePages()
         {
-            TemplateFile template = Template("t.dotx", new[] { 0, 0 }, new[] { 2, 1 }, new[] { 0, 3 }, new[] { 1, 0 }, new[] { 0, 0 });
+            TemplateFile template = TemplateCache.Template("t.dotx", new[] { 0, 0 }, new[] { 2, 1 }, new[] { 0, 3 }, new[] { 1, 0 }, new[] { 0, 0 });
             Assert.Equal(2, template.GetFirstIRPage());
             Assert.Equal(4, template.GetLastIRPage());
             Assert.Equal(2, template.IrPageCount());
@@ -95,7 +61,7 @@ namespace Reporting.Tests
             Assert.Equal(3, template.TemplatePages[2].GetPhotoCount());
             Assert.Equal(2, template.TemplatePages[1].GetIRCount());
 
-            TemplateFile photos = Template("p.dotx", new[] { 0, 2 });
+            TemplateFile photos = TemplateCache.Template("p.dotx", new[] { 0, 2 });
             Assert.Equal(0, photos.GetFirstIRPage());
             Assert.Equal(-1, photos.GetLastIRPage());
         }

@@ -5,7 +5,7 @@ namespace RapidReportCreator
     using System.Linq;
 
     using WizardClassLibrary;
-    using WizardClassLibrary.ImageAssociator;
+    using static WizardClassLibrary.ImageAssociator;
 
     /// <summary>
     /// Builds a ProReport from image files and a template. GetTemplateInfo must run first: it
