@@ -32,6 +32,14 @@ namespace LicenseMgrLib
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(8)]
 		void ApplyActivationKey2([In][MarshalAs(UnmanagedType.BStr)] string Key, [ComAliasName("LicenseMgrLib.LicenseChangeStatus")] out LicenseChangeStatus status);
+		[DispId(3)]
+		string LicenseDisplayName { [MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.BStr)] get; }
+
+		[DispId(4)]
+		int RemainingDays { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+		[DispId(5)]
+		int Demo { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 	}
 
 	/// <summary>
@@ -64,6 +72,14 @@ namespace LicenseMgrLib
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(8)]
 		public virtual extern void ApplyActivationKey2([In][MarshalAs(UnmanagedType.BStr)] string Key, [ComAliasName("LicenseMgrLib.LicenseChangeStatus")] out LicenseChangeStatus status);
+		[DispId(3)]
+		public virtual extern string LicenseDisplayName { [MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.BStr)] get; }
+
+		[DispId(4)]
+		public virtual extern int RemainingDays { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+		[DispId(5)]
+		public virtual extern int Demo { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 	}
 
 	public enum __MIDL___MIDL_itf_LicenseMgr_0001_0064_0001
@@ -90,7 +106,12 @@ namespace LicenseMgrLib
 		FUNCTION_OFF = 0,
 		FUNCTION_LEVEL_1 = 1,
 		FUNCTION_LEVEL_2 = 2,
-		FUNCTION_LEVEL_3 = 3
+		FUNCTION_LEVEL_3 = 3,
+		// The names the licence protectors use for the four levels.
+		NO_LICENCE = FUNCTION_OFF,
+		R8 = FUNCTION_LEVEL_1,
+		PRO = FUNCTION_LEVEL_2,
+		STUDIO = FUNCTION_LEVEL_3
 	}
 
 	public enum LicenseChangeStatus
