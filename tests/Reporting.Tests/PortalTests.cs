@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Reporting.Tests
 {
-    /// <summary>The Report Center (010): its System Information dialog and the registry rules its tiles rest on.</summary>
+    /// <summary>The Report Center (010): its System Information dialog, the registry rules its tiles rest on, and the Create Template program (001) it starts.</summary>
     public class PortalTests : IDisposable
     {
         const string Reporter = @"SOFTWARE\VALVOBEX Systems\VALVOBEX Reporter";
@@ -140,5 +140,54 @@ namespace Reporting.Tests
             Assert.Null(Registry.CurrentUser.OpenSubKey(Countdown));
             Assert.Equal("/templates", Portal("RegistryHelper", "GetTemplateFolder"));
         }
-    }
+    
+        static string SeedTemplates(out string source)
+        {
+            string folder = Run.TempDir();
+            source = Path.Combine(folder, "Source.dotx");
+            File.WriteAllText(source, "the installed template");
+            Environment.SetEnvironmentVariable("REPORT_TEMPLATES", Path.Combine(folder, "templates"));
+            Directory.CreateDirectory(Path.Combine(folder, "templates"));
+            Reg.Set(Registry.LocalMachine, WordReporting, "TemplateDir", "%REPORT_TEMPLATES%");
+            Reg.Set(Registry.LocalMachine, WordReporting + @"\SupportedLanguages\1033", "TemplateTemplatePath", source);
+            // The program reads its texts from Resources beside it; here that folder is beside the tests, not beside the test host.
+            typeof(CreateNewTemplate.FormMain).Assembly.GetType("CreateNewTemplate.PortalResourceManager").GetField("rm", BindingFlags.Static | BindingFlags.NonPublic)
+                .SetValue(null, System.Resources.ResourceManager.CreateFileBasedResourceManager("Portal", Path.Combine(Run.Dir, "Resources"), null));
+            return Path.Combine(folder, "templates");
+        }
+
+        [Fact]
+        public void CreateTemplateCopiesTheSourceTemplateUnderTheNewName()
+        {
+            string templates = SeedTemplates(out string source);
+            using (var form = new CreateNewTemplate.FormMain())
+            {
+                form.Show();
+                Private.Get<TextBox>(form, "textBoxName").Text = " Roof inspection ";
+                Private.Get<Button>(form, "buttonOK").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal("the installed template", File.ReadAllText(Path.Combine(templates, "Roof inspection.dotx")));
+        }
+
+        [Fact]
+        public void CreateTemplateRefusesAnEmptyNameAnExistingOneIllegalCharactersAndASourceItCannotOpen()
+        {
+            string templates = SeedTemplates(out string source);
+            File.WriteAllText(Path.Combine(templates, "Walls.dotx"), "mine");
+            using (var form = new CreateNewTemplate.FormMain())
+            {
+                Private.Get<TextBox>(form, "textBoxName").Text = "  ";
+                Assert.False(Private.Get<Button>(form, "buttonOK").Enabled);
+
+                Assert.Equal("A template with this name already exists.", Private.Call(form, "CreateTemplate", "Walls"));
+                Assert.Equal("mine", File.ReadAllText(Path.Combine(templates, "Walls.dotx")));
+                Assert.Equal("The name contains characters that are not allowed in a file name.", Private.Call(form, "CreateTemplate", "Roof/Walls"));
+
+                File.Delete(source);
+                Assert.Equal("Cannot open " + source + ".", Private.Call(form, "CreateTemplate", "Roof"));
+                Assert.False(File.Exists(Path.Combine(templates, "Roof.dotx")));
+            }
+        }
+}
 }
