@@ -21,7 +21,7 @@ namespace WizardClassLibrary
         public bool IsPhoto { get; private set; }
         public int Width { get; private set; }
         public int Height { get; private set; }
-        public Image Thumbnail { get; private set; }
+        public Bitmap Thumbnail { get; private set; }
 
         /// <summary>False when the file is no image.</summary>
         public bool OpenImage(string fileName)

@@ -521,7 +521,7 @@ namespace NewReport.Controls
                     if (selectedListBox.SelectedIndex >= 0)
                     {
                         //Check if this is a photo, if so deselect it
-                        if (rvi.ImageList[selectedListBox.SelectedIndex].ImageType == Valvobex.Cronos.IR.Formats.ImageTypes.Photo)
+                        if (rvi.ImageList[selectedListBox.SelectedIndex].ImageType == ImageTypes.Photo)
                             selectedListBox.SelectedIndex = -1;
                     }
                 }

@@ -470,7 +470,7 @@ namespace NewReport.Controls
         {
             for (int i = 0; i < imageListTemplate.Count; i++)
             {
-                if (string.Compare(m_templatePath, imageListTemplate[i].TemplateFilePath, true) == 0)
+                if (string.Compare(m_currentTemplatePath, imageListTemplate[i].TemplateFilePath, true) == 0)
                 {
                     listBoxTemplates.SelectedIndex = i;
                     break;
@@ -514,12 +514,13 @@ namespace NewReport.Controls
         }
 
         /// <summary>
-        /// Saves settings and removes printers only; it does not close the window itself.
+        /// Saves settings, removes printers and closes the window.
         /// </summary>
         private void CloseWindow()
         {
             NewReport.Properties.Settings.Default.Save();
             LoadBehavior.DeleteNeeviaPrinters();
+            Close();
         }
         #endregion Private Methods
     }

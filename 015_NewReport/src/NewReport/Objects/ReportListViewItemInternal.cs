@@ -369,7 +369,7 @@ namespace NewReport.Objects
                     FileInfo fileInfo = new FileInfo(fileName);
                     // Each pass opens a new stream and only the last one is closed in finally.
                     stream = File.Open(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                    IRIO.Open(stream, irImage, ref format);
+                    IRIO.Open(stream, irImage, out format);
                     if (format != null)
                     {
                         if ((format.FormatType != IRType.NoIR) ||

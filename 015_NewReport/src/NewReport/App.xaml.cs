@@ -1,0 +1,16 @@
+using System.Windows;
+using WizardClassLibrary;
+
+namespace NewReport
+{
+    /// <summary>
+    /// The Simple Wizard, started by the Report Center: its texts follow the user's language.
+    /// </summary>
+    public partial class App : Application
+    {
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            ReportResourceManager.LoadLanguage(Language.GetLanguage());
+        }
+    }
+}
