@@ -14,6 +14,7 @@ using LogicNP.FileViewControl;
 using WizardClassLibrary;
 
 using ProWizard.Objects;
+using static NewReport.Objects.ExtensionMethods;
 using ProWizard.Controls;
 using ProWizard.Enums;
 
@@ -75,7 +76,7 @@ namespace ProWizard
         public MainWindow()
         {
             LoadBehavior.InitializeWordTemplatesAndSampleImages();
-            ReportResourceManager.LoadLanguage(Language.GetLanguage());
+            ReportResourceManager.LoadLanguage(WizardClassLibrary.Language.GetLanguage());
             path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Temp\\SketchImages";
             InitializeComponent();
             m_log = new Log();
@@ -788,7 +789,7 @@ namespace ProWizard
             this.Icon = BitmapFrame.Create(icon);
 
             EnableOpenSaveButtons();
-            ImageSearch.LoadLanguage(Language.GetLanguage(), ReportResourceManager.GetResourcePath() + "ImageSearcher");
+            ImageSearch.LoadLanguage(WizardClassLibrary.Language.GetLanguage(), ReportResourceManager.GetResourcePath() + "ImageSearcher");
 
             LoadBehavior.ResetLoadBehavior();
             LoadBehavior.EnableAddins();
@@ -1521,7 +1522,7 @@ namespace ProWizard
                     proDCImage.FileName = reportPage.GetPhoto(i + reportPage.IRCount);
                     proDCImage.Sketch = reportPage.ImageList[i + reportPage.IRCount].HasSketch;
                     
-                    if (reportPage.ImageList[i + reportPage.IRCount].SaveDcImageWithoutSketch)
+                    if (reportPage.ImageList[i + reportPage.IRCount].SaveDCImageWithoutSketch)
                     {
                         string originalFileName = Path.GetFileName(proDCImage.FileName);
 
@@ -1650,7 +1651,7 @@ namespace ProWizard
                 SelectTemplateControl.TemplateFolder = wizardState.TemplateFolder;
                 SelectTemplateControl.SetTemplate(wizardState.Template, 1, (reportListViewControl.ReportListItems.Count > 0), m_log);
                 SelectTemplateControl.FillTemplatesListView();
-                SelectTemplateControl.TemplatePath = wizardState.Template;
+                SelectTemplateControl.TemplatePath = m_templatePath = wizardState.Template;
 
                 TemplatePreviewControl.FillPreviewTemplateListView(wizardState.Template);
 

@@ -1,14 +1,39 @@
 // Stand-in for the LogicNP FolderView WPF control: a tree of the file system's folders, each
 // filled when it is expanded. It is not the real library.
+using System;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
 namespace LogicNP.FolderViewControl
 {
+    /// <summary>Identifies a folder; serializable so that a folder can be remembered.</summary>
+    [Serializable]
+    public class PIDL
+    {
+        public PIDL(string path) { Path = path; }
+        public string Path { get; private set; }
+    }
+
+    public class FolderNode
+    {
+        public FolderNode(string path) { Path = path; Pidl = new PIDL(path); }
+        public string Path { get; private set; }
+        public PIDL Pidl { get; private set; }
+    }
+
+    public class FolderViewEventArgs : EventArgs
+    {
+        public FolderViewEventArgs(FolderNode node) { Node = node; }
+        public FolderNode Node { get; private set; }
+    }
+
     public class FolderViewWPF : TreeView
     {
+        public event EventHandler<FolderViewEventArgs> AfterSelect;
+
         public FolderViewWPF()
         {
             foreach (DriveInfo drive in DriveInfo.GetDrives().Where(d => d.IsReady))
@@ -30,6 +55,61 @@ namespace LogicNP.FolderViewControl
         public string SelectedPath
         {
             get { return SelectedItem is TreeViewItem node ? (string)node.Tag : null; }
+        }
+
+        /// <summary>The selected folder, or null.</summary>
+        public FolderNode SelectedNode
+        {
+            get { return SelectedPath == null ? null : new FolderNode(SelectedPath); }
+        }
+
+        public bool SelectNode(PIDL pidl, bool expand)
+        {
+            return pidl != null && SelectNode(pidl.Path, expand);
+        }
+
+        /// <summary>
+        /// Opens the tree down to the folder and selects it (expanded too, when asked); false when
+        /// the tree has no such folder.
+        /// </summary>
+        public bool SelectNode(string path, bool expand)
+        {
+            if (string.IsNullOrEmpty(path))
+                return false;
+            string target = System.IO.Path.GetFullPath(path).TrimEnd(System.IO.Path.DirectorySeparatorChar);
+            ItemCollection nodes = Items;
+            while (true)
+            {
+                TreeViewItem node = nodes.OfType<TreeViewItem>()
+                    .Where(n => Contains((string)n.Tag, target))
+                    .OrderByDescending(n => ((string)n.Tag).Length).FirstOrDefault();
+                if (node == null)
+                    return false;
+                if (string.Equals(((string)node.Tag).TrimEnd(System.IO.Path.DirectorySeparatorChar), target, StringComparison.OrdinalIgnoreCase))
+                {
+                    node.IsSelected = true;
+                    node.IsExpanded = expand;
+                    node.BringIntoView();
+                    return true;
+                }
+                node.IsExpanded = true;
+                nodes = node.Items;
+            }
+        }
+
+        protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            base.OnSelectedItemChanged(e);
+            if (SelectedPath != null && AfterSelect != null)
+                AfterSelect(this, new FolderViewEventArgs(SelectedNode));
+        }
+
+        /// <summary>Whether the folder is the path or one of its parents.</summary>
+        private static bool Contains(string folder, string path)
+        {
+            string parent = folder.TrimEnd(System.IO.Path.DirectorySeparatorChar);
+            return string.Equals(parent, path, StringComparison.OrdinalIgnoreCase)
+                || path.StartsWith(parent + System.IO.Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
         }
 
         private static TreeViewItem CreateNode(DirectoryInfo folder)

@@ -13,6 +13,7 @@ using WizardClassLibrary;
 
 using ProWizard.Enums;
 using ProWizard.Objects;
+using ImageTemplateItem = NewReport.Objects.ImageTemplateItem;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;

@@ -10,6 +10,8 @@ using WizardClassLibrary;
 using System.IO;
 using System.Windows.Interop;
 using ProWizard.Objects;
+using ImagePreviewItem = NewReport.Objects.ImagePreviewItem;
+using static NewReport.Objects.ExtensionMethods;
 using System.Drawing;
 using System.Collections.ObjectModel;
 using System.Management;

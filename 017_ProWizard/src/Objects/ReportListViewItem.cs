@@ -8,6 +8,8 @@ using System.Linq;
 using System.Reflection;
 using Valvobex.Cronos.IR;
 using ProWizard.Controls;
+using ImageDropTarget = NewReport.Controls.ImageDropTarget;
+using ImageTypes = NewReport.Controls.ImageTypes;
 using WizardClassLibrary;
 
 namespace ProWizard.Objects
@@ -409,7 +411,7 @@ namespace ProWizard.Objects
             int cp = 0;
             foreach (var template in this.templateFile.TemplatePages[templatePage].TemplatePageObjects)
             {
-                if (template.ObjectType == TemplatePageObject.TemplatePageObjectType.IRImage)
+                if (template.ObjectType == TemplatePageObject.TemplatePageObjectType.IR)
                 {
                     //The page have x numbers of IR images.
                     //Therefore x numbers of textcomments are found. 
