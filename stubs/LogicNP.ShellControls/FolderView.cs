@@ -9,27 +9,6 @@ namespace LogicNP.FolderViewControl
 {
     public enum BorderStyles { None, FixedSingle, Fixed3D }
 
-    /// <summary>Identifies a folder; serializable so that a folder can be remembered.</summary>
-    [Serializable]
-    public class PIDL
-    {
-        public PIDL(string path) { Path = path; }
-        public string Path { get; private set; }
-    }
-
-    public class FolderNode
-    {
-        public FolderNode(string path) { Path = path; Pidl = new PIDL(path); }
-        public string Path { get; private set; }
-        public PIDL Pidl { get; private set; }
-    }
-
-    public class FolderViewEventArgs : EventArgs
-    {
-        public FolderViewEventArgs(FolderNode node) { Node = node; }
-        public FolderNode Node { get; private set; }
-    }
-
     public class FolderView : UserControl
     {
         private const string Placeholder = "...";

@@ -54,12 +54,13 @@ namespace ProWizard.Objects
         {
             m_stop = false;
             bool and = data.m_logicalOperator == SearchData.LogicalOperator.AND;
+            Func<DateTime, bool> inDateRange = created => created >= data.m_startDate && created <= data.m_endDate;
             m_thread = new Thread(() =>
             {
                 threadStatus(SearchThreadState.Running);
                 bool completed = !Directory.Exists(folder) || ImageSearch.Run(folder, data.m_searchRecursive,
                     file => ImageSearch.NameMatches(file, data.m_text1, data.m_text2, and, data.m_caseSensitive, data.m_exactstring)
-                        && (!data.m_useDates || (File.GetCreationTime(file) >= data.m_startDate && File.GetCreationTime(file) <= data.m_endDate)),
+                        && (!data.m_useDates || inDateRange(File.GetCreationTime(file))),
                     imageFound, searchingFolder, () => m_stop);
                 threadStatus(completed ? SearchThreadState.Completed : SearchThreadState.Stopped);
             });
