@@ -11,6 +11,9 @@ namespace NewReport
         private void Application_Startup(object sender, StartupEventArgs e)
         {
             ReportResourceManager.LoadLanguage(Language.GetLanguage());
+            // Made here, after its message popup, so that it is the main window the popups look for.
+            MainWindow = new MainWindow();
+            MainWindow.Show();
         }
     }
 }

@@ -116,6 +116,11 @@ namespace NewReport
                 else if (!WordApp.CreateReport(reportText, out wordAddinFound, m_log))
                     displayMessage.Show(ReportResourceManager.GetResourceString(ReportResourceManager.StringCannotCreateReport), ReportResourceManager.GetResourceString(ReportResourceManager.StringCriticalError), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            catch (Exception ex)
+            {
+                m_log.LogEvent(NSpring.Logging.Level.Exception, "CreateReport " + ex.Message);
+                displayMessage.Show(ReportResourceManager.GetResourceString(ReportResourceManager.StringCannotCreateReport), ReportResourceManager.GetResourceString(ReportResourceManager.StringCriticalError), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             finally
             {
                 prepareReport.Hide();
