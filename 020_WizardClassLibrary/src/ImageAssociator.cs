@@ -30,6 +30,8 @@ namespace WizardClassLibrary
         public ImageAssociator(string[] fileNames, bool sortByName, bool ignoreAssociation)
         {
             IEnumerable<string> files = sortByName ? fileNames.OrderBy(f => f, StringComparer.OrdinalIgnoreCase) : fileNames.AsEnumerable();
+            // Folders, files that are no image and files that can't be read stay out of every list.
+            files = files.Where(new ImageHelper().OpenImage);
             using (var exif = new Exif())
                 _images = files.Select(f => Describe(exif, f)).ToList();
 

@@ -13,10 +13,16 @@ namespace LogicNP.FolderViewControl
     {
         public event EventHandler<FolderViewEventArgs> AfterSelect;
 
+        // The selected node, known before the tree is shown; a folder tree starts on its first root.
+        private TreeViewItem m_selected;
+
         public FolderViewWPF()
         {
             foreach (DriveInfo drive in DriveInfo.GetDrives().Where(d => d.IsReady))
                 Items.Add(CreateNode(drive.RootDirectory));
+            m_selected = Items.OfType<TreeViewItem>().FirstOrDefault();
+            if (m_selected != null)
+                m_selected.IsSelected = true;
         }
 
         /// <summary>The background colour, as the WinForms control names it.</summary>
@@ -33,7 +39,7 @@ namespace LogicNP.FolderViewControl
         /// <summary>The path of the selected folder, or null.</summary>
         public string SelectedPath
         {
-            get { return SelectedItem is TreeViewItem node ? (string)node.Tag : null; }
+            get { return m_selected == null ? null : (string)m_selected.Tag; }
         }
 
         /// <summary>The selected folder, or null.</summary>
@@ -66,6 +72,9 @@ namespace LogicNP.FolderViewControl
                     return false;
                 if (string.Equals(((string)node.Tag).TrimEnd(System.IO.Path.DirectorySeparatorChar), target, StringComparison.OrdinalIgnoreCase))
                 {
+                    if (m_selected != null)
+                        m_selected.IsSelected = false;
+                    m_selected = node;
                     node.IsSelected = true;
                     node.IsExpanded = expand;
                     node.BringIntoView();
@@ -79,7 +88,10 @@ namespace LogicNP.FolderViewControl
         protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
         {
             base.OnSelectedItemChanged(e);
-            if (SelectedPath != null && AfterSelect != null)
+            if (!(e.NewValue is TreeViewItem node))
+                return;
+            m_selected = node;
+            if (AfterSelect != null)
                 AfterSelect(this, new FolderViewEventArgs(SelectedNode));
         }
 

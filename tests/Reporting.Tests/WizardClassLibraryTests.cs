@@ -94,7 +94,10 @@ namespace Reporting.Tests
             Assert.Equal(new[] { 3, 4 }, back.SummaryPageNumbers);
         }
 
-        /// <summary>IR images a1 and b1 with photos a2 (grouped with a1) and c2 (no group), and IR image d1.</summary>
+        /// <summary>
+        /// IR images a1 and b1 with photos a2 (grouped with a1) and c2 (no group), IR image d1, and
+        /// a folder and a text file, which are no images.
+        /// </summary>
         static string[] Images()
         {
             string folder = Run.TempDir();
@@ -107,7 +110,9 @@ namespace Reporting.Tests
             Guid group = Guid.NewGuid();
             new Exif().SetGroupId(path("a1"), group);
             new Exif().SetGroupId(path("a2"), group);
-            return new[] { "d1", "c2", "b1", "a2", "a1" }.Select(path).ToArray();
+            Directory.CreateDirectory(Path.Combine(folder, "b2"));
+            File.WriteAllText(Path.Combine(folder, "b3.txt"), "no image");
+            return new[] { "d1", "c2", "b1", "a2", "a1" }.Select(path).Concat(new[] { "b2", "b3.txt" }.Select(n => Path.Combine(folder, n))).ToArray();
         }
 
         [Fact]
