@@ -67,16 +67,16 @@ namespace Reporting.Tests
             var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Run.Dir, "FreePanoramaTool.exe") + "\" en") { UseShellExecute = false, WorkingDirectory = Run.Dir };
             psi.EnvironmentVariables["HOME"] = home;
             string log = Path.Combine(home, ".config", "Example Systems", "BSW", "LogFile.txt");
+            Func<string> settings = () => string.Concat(Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).Select(File.ReadAllText));
             using (Process program = Process.Start(psi))
             {
-                for (int i = 0; i < 60 && !(File.Exists(log) && Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).Any()); i++)
+                for (int i = 0; i < 60 && !(File.Exists(log) && settings().Contains("</configuration>")); i++)
                     Thread.Sleep(500);
                 Assert.False(program.HasExited, "the program ended at its start");
                 program.Kill();
             }
             Assert.Contains("Application started", File.ReadAllText(log));
-            string settings = Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).Single();
-            Assert.Contains("<value>en</value>", File.ReadAllText(settings));
+            Assert.Contains("<value>en</value>", settings());
         }
 
         [Fact]
