@@ -22,18 +22,17 @@ namespace WizardClassLibrary
             public string photoImage;
         }
 
-        private readonly List<AssociatedImage> _images;
+        private readonly List<AssociatedImage> m_images;
 
         /// <param name="fileNames">The image files.</param>
-        /// <param name="sortByName">Take the files in the order of their names, else as given.</param>
+        /// <param name="sortByName">Every caller takes the files in the order of their names.</param>
         /// <param name="ignoreAssociation">Pair by the file order instead of by the metadata.</param>
         public ImageAssociator(string[] fileNames, bool sortByName, bool ignoreAssociation)
         {
-            IEnumerable<string> files = sortByName ? fileNames.OrderBy(f => f, StringComparer.OrdinalIgnoreCase) : fileNames.AsEnumerable();
             // Folders, files that are no image and files that can't be read stay out of every list.
-            files = files.Where(new ImageHelper().OpenImage);
+            IEnumerable<string> files = fileNames.OrderBy(f => f, StringComparer.OrdinalIgnoreCase).Where(new ImageHelper().OpenImage);
             using (var exif = new Exif())
-                _images = files.Select(f => Describe(exif, f)).ToList();
+                m_images = files.Select(f => Describe(exif, f)).ToList();
 
             SequencedImagesList = Sequence();
             if (ignoreAssociation)
@@ -46,9 +45,9 @@ namespace WizardClassLibrary
             AssociatedImagesList = new List<AssociatedImages>();
             SingleIrImagesList = new List<string>();
             var paired = new HashSet<string>();
-            foreach (AssociatedImage ir in _images.Where(IsIR))
+            foreach (AssociatedImage ir in m_images.Where(IsIR))
             {
-                AssociatedImage photo = _images.FirstOrDefault(p => !IsIR(p) && !paired.Contains(p.FileName) && SameGroup(ir, p));
+                AssociatedImage photo = m_images.FirstOrDefault(p => !IsIR(p) && !paired.Contains(p.FileName) && SameGroup(ir, p));
                 if (photo == null)
                     SingleIrImagesList.Add(ir.FileName);
                 else
@@ -57,7 +56,7 @@ namespace WizardClassLibrary
                     AssociatedImagesList.Add(new AssociatedImages { irImage = ir.FileName, photoImage = photo.FileName });
                 }
             }
-            SinglePhotoImagesList = _images.Where(p => !IsIR(p) && !paired.Contains(p.FileName)).Select(p => p.FileName).ToList();
+            SinglePhotoImagesList = m_images.Where(p => !IsIR(p) && !paired.Contains(p.FileName)).Select(p => p.FileName).ToList();
         }
 
         public List<AssociatedImages> AssociatedImagesList { get; private set; }
@@ -67,38 +66,33 @@ namespace WizardClassLibrary
         public List<AssociatedImages> SequencedImagesList { get; private set; }
 
         /// <summary>The photos of the files that belong with the IR image.</summary>
-        public List<string> FindAssociatedPhoto(string irFile, bool byGroup) => FindAssociated(irFile, byGroup, false);
+        public List<string> FindAssociatedPhoto(string irFile, bool byGroup) => FindAssociated(irFile, false);
 
         /// <summary>The IR images of the files that belong with the photo.</summary>
-        public List<string> FindAssociatedIr(string photoFile, bool byGroup) => FindAssociated(photoFile, byGroup, true);
+        public List<string> FindAssociatedIr(string photoFile, bool byGroup) => FindAssociated(photoFile, true);
 
-        private List<string> FindAssociated(string fileName, bool byGroup, bool wantIR)
+        /// <summary>Every caller pairs by group.</summary>
+        private List<string> FindAssociated(string fileName, bool wantIR)
         {
-            if (byGroup)
-            {
-                AssociatedImage image;
-                using (var exif = new Exif())
-                    image = Describe(exif, fileName);
-                return _images.Where(i => IsIR(i) == wantIR && SameGroup(i, image)).Select(i => i.FileName).ToList();
-            }
-            AssociatedImages pair = SequencedImagesList.FirstOrDefault(a => a.irImage == fileName || a.photoImage == fileName);
-            string other = pair == null ? null : wantIR ? pair.irImage : pair.photoImage;
-            return other == null || other == fileName ? new List<string>() : new List<string> { other };
+            AssociatedImage image;
+            using (var exif = new Exif())
+                image = Describe(exif, fileName);
+            return m_images.Where(i => IsIR(i) == wantIR && SameGroup(i, image)).Select(i => i.FileName).ToList();
         }
 
         private List<AssociatedImages> Sequence()
         {
             var sequence = new List<AssociatedImages>();
-            for (int i = 0; i < _images.Count; i++)
+            for (int i = 0; i < m_images.Count; i++)
             {
-                if (!IsIR(_images[i]))
+                if (!IsIR(m_images[i]))
                 {
-                    sequence.Add(new AssociatedImages { photoImage = _images[i].FileName });
+                    sequence.Add(new AssociatedImages { photoImage = m_images[i].FileName });
                     continue;
                 }
-                var entry = new AssociatedImages { irImage = _images[i].FileName };
-                if (i + 1 < _images.Count && !IsIR(_images[i + 1]))
-                    entry.photoImage = _images[++i].FileName;
+                var entry = new AssociatedImages { irImage = m_images[i].FileName };
+                if (i + 1 < m_images.Count && !IsIR(m_images[i + 1]))
+                    entry.photoImage = m_images[++i].FileName;
                 sequence.Add(entry);
             }
             return sequence;

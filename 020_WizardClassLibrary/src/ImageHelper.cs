@@ -15,7 +15,7 @@ namespace WizardClassLibrary
     public class ImageHelper
     {
         private const int ThumbnailSide = 160;
-        private IRImage _irImage;
+        private IRImage m_irImage;
 
         public bool IsIR { get; private set; }
         public bool IsPhoto { get; private set; }
@@ -28,7 +28,7 @@ namespace WizardClassLibrary
         {
             IsIR = IsPhoto = false;
             Thumbnail = null;
-            _irImage = null;
+            m_irImage = null;
             try
             {
                 using (Image picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileName))))
@@ -47,7 +47,7 @@ namespace WizardClassLibrary
             {
                 var image = new IRImage();
                 IRIO.Open(fileName, image);
-                _irImage = image;
+                m_irImage = image;
                 IsIR = true;
             }
             catch (Exception)
@@ -60,14 +60,14 @@ namespace WizardClassLibrary
         /// <summary>The text comments of the IR image opened last; none for a photo.</summary>
         public List<TextComment> GetTextComments()
         {
-            if (_irImage == null)
+            if (m_irImage == null)
                 return new List<TextComment>();
-            return _irImage.Annotations.TextAnnotations.Select(t => new TextComment { CommentLabel = t.Label, CommentValue = t.Value }).ToList();
+            return m_irImage.Annotations.TextAnnotations.Select(t => new TextComment { CommentLabel = t.Label, CommentValue = t.Value }).ToList();
         }
 
         public bool HasVoiceComment(string fileName)
         {
-            return OpenImage(fileName) && _irImage != null && _irImage.Annotations.VoiceAnnotation.HasVoiceAnnotation;
+            return OpenImage(fileName) && m_irImage != null && m_irImage.Annotations.VoiceAnnotation.HasVoiceAnnotation;
         }
     }
 }

@@ -9,18 +9,18 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public enum eDotNetBarStyle { OfficeXP, Office2003, VS2005, Office2007, StyleManagerControlled }
-    public enum eBarType { Toolbar, StatusBar, MenuBar, DockWindow }
-    public enum eGrabHandleStyle { None, Single, Double, Flat, Office2003, ResizeHandle }
-    public enum eButtonColor { Flat, Orange, OrangeWithBackground, Blue, BlueWithBackground, Office2007WithBackground }
-    public enum eCornerType { Square, Rounded, Diagonal, Inherit, Round = Rounded }
-    public enum eStyleBorderType { None, Solid, Dash, Dot, DashDot, DashDotDot, Double, Etched }
-    public enum eBorderType { None, SingleLine, DoubleLine, Etched, Raised, Sunken, RaisedInner, Bump }
-    public enum eCollapseDirection { LeftToRight, RightToLeft, TopToBottom, BottomToTop }
-    public enum eMenuVisibility { VisibleAlways, VisibleIfRecentlyUsed }
-    public enum ePopupSide { Default, Left, Right, Top, Bottom }
+    public enum eDotNetBarStyle { Office2007 }
+    public enum eBarType { StatusBar }
+    public enum eGrabHandleStyle { None, ResizeHandle }
+    public enum eButtonColor { Flat, OrangeWithBackground }
+    public enum eCornerType { Rounded, Round = Rounded }
+    public enum eStyleBorderType { Solid }
+    public enum eBorderType { SingleLine, RaisedInner }
+    public enum eCollapseDirection { TopToBottom }
+    public enum eMenuVisibility { VisibleAlways }
+    public enum ePopupSide { Right }
     public enum eOrientation { Horizontal, Vertical }
-    public enum eDockSide { None, Left, Right, Top, Bottom, Document }
+    public enum eDockSide { Document }
     public enum eColorSchemePart
     {
         None, BarBackground, BarBackground2, BarDockedBorder, ItemText, ItemHotText, ItemHotBackground,
@@ -41,7 +41,6 @@ namespace DevComponents.DotNetBar
     {
         public Color Color { get; set; }
         public eColorSchemePart ColorSchemePart { get; set; }
-        public int Alpha { get; set; } = 255;
     }
 
     /// <summary>Style of panels and buttons (PanelEx.Style, ExpandablePanel.TitleStyle).</summary>
@@ -52,7 +51,6 @@ namespace DevComponents.DotNetBar
         public ColorEx BorderColor { get; } = new ColorEx();
         public ColorEx ForeColor { get; } = new ColorEx();
         public StringAlignment Alignment { get; set; }
-        public StringAlignment LineAlignment { get; set; }
         public eBorderType Border { get; set; }
         public int BorderWidth { get; set; } = 1;
         public int GradientAngle { get; set; }
@@ -73,7 +71,6 @@ namespace DevComponents.DotNetBar
         public eStyleBorderType BorderBottom { get; set; }
         public eStyleBorderType BorderLeft { get; set; }
         public eStyleBorderType BorderRight { get; set; }
-        public eStyleBorderType BorderTop { get; set; }
         public int BorderBottomWidth { get; set; }
         public int CornerDiameter { get; set; }
         public eCornerType CornerTypeTopLeft { get; set; }
@@ -313,7 +310,7 @@ namespace DevComponents.DotNetBar
 
     namespace Rendering
     {
-        public enum eOffice2007ColorScheme { Blue, Silver, Black, VistaGlass }
+        public enum eOffice2007ColorScheme { Black }
     }
 
     public static class RibbonPredefinedColorSchemes
@@ -430,7 +427,6 @@ namespace DevComponents.DotNetBar
     public class ButtonItem : BaseItem
     {
         public ButtonItem() { }
-        public ButtonItem(string name, string text) { Name = name; Text = text; }
         public string Tooltip { get; set; }
         public int ImagePaddingHorizontal { get; set; }
         public bool AutoExpandOnClick { get; set; }
@@ -510,7 +506,6 @@ namespace DevComponents.DotNetBar
         public ImageList GroupImages { get; set; }
         public ImageList Images { get; set; }
         public int GroupSpacing { get; set; }
-        public bool ThemeAware { get; set; }
         public void BeginInit() { }
         public void EndInit() => RecalcLayout();
 

@@ -24,8 +24,6 @@ namespace LogicNP.EZShellExtensions
 
     public class DragDropEventArgs : EventArgs
     {
-        public DragDropEventArgs(DragDropEffects allowed) { AllowedEffect = allowed; }
-        public DragDropEffects AllowedEffect { get; private set; }
     }
 
     public abstract class DropExtension
@@ -45,7 +43,7 @@ namespace LogicNP.EZShellExtensions
         {
             TargetFile = targetFile;
             Files = files;
-            var e = new DragDropEventArgs(DragDropEffects.Copy | DragDropEffects.Move);
+            var e = new DragDropEventArgs();
             return OnDragEnter(e) == DragDropEffects.None ? DragDropEffects.None : OnDragDrop(e);
         }
 

@@ -12,8 +12,8 @@ using System.Windows.Forms;
 
 namespace LogicNP.FileViewControl
 {
-    public enum ViewStyles { LargeIcons, SmallIcons, List, Details, Thumbnail }
-    public enum BorderStyles { None, FixedSingle, Fixed3D }
+    public enum ViewStyles { Details, Thumbnail }
+    public enum BorderStyles { None }
 
     public delegate void AfterSelectionChangeEventHandler(object sender, FileViewEventArgs e);
     public delegate void BeforeSelectionChangeEventHandler(object sender, FileViewCancelEventArgs e);
@@ -314,21 +314,7 @@ namespace LogicNP.FileViewControl
 
         private void ApplyViewStyle()
         {
-            switch (_viewStyle)
-            {
-                case ViewStyles.Details:
-                    _list.View = View.Details;
-                    break;
-                case ViewStyles.SmallIcons:
-                    _list.View = View.SmallIcon;
-                    break;
-                case ViewStyles.List:
-                    _list.View = View.List;
-                    break;
-                default:
-                    _list.View = View.LargeIcon;
-                    break;
-            }
+            _list.View = _viewStyle == ViewStyles.Details ? View.Details : View.LargeIcon;
             UpdateColumns();
         }
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace LogicNP.FolderViewControl
 {
-    public enum BorderStyles { None, FixedSingle, Fixed3D }
+    public enum BorderStyles { None }
 
     public class FolderView : UserControl
     {

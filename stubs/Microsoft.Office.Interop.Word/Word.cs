@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public enum WdDefaultFilePath { wdDocumentsPath, wdUserTemplatesPath, wdWorkgroupTemplatesPath }
+    public enum WdDefaultFilePath { wdUserTemplatesPath }
 
     public interface Application
     {
@@ -20,11 +20,10 @@ namespace Microsoft.Office.Interop.Word
 
     public class Options
     {
-        /// <summary>The folders Word keeps files in: the documents folder and its Templates folder.</summary>
+        /// <summary>The folder Word keeps user templates in: the Templates folder of the documents folder.</summary>
         public string get_DefaultFilePath(WdDefaultFilePath path)
         {
-            string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            return path == WdDefaultFilePath.wdDocumentsPath ? documents : Path.Combine(documents, "Templates");
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Templates");
         }
     }
 

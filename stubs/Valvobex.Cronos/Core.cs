@@ -8,7 +8,7 @@ using Valvobex.Cronos.IR.Formats;
 namespace Valvobex.Cronos
 {
     /// <summary>Units of distance. Callers name the same unit in singular or plural.</summary>
-    public enum DistanceUnit { Meter, Meters = Meter, Foot, Feet = Foot }
+    public enum DistanceUnit { Meter, Meters = Meter, Foot }
 
     /// <summary>What kind of image a file holds.</summary>
     public enum IRType { Unknown, NoIR, JpegExif, Radiometric }

@@ -237,11 +237,11 @@ namespace Valvobex.Cronos.Filter
         }
     }
 
-    public enum CorrectionMethod { Vertical, Horizontal, HorizontalAndVertical, VerticalCurve, HorizontalCurve }
+    public enum CorrectionMethod { Vertical, Horizontal }
 
     /// <summary>
     /// Straightens the frame so that the two lines given by Points (start and end of each) become
-    /// parallel: vertical lines for Vertical, horizontal ones for Horizontal, a rectangle for both.
+    /// parallel: vertical lines for Vertical, horizontal ones for Horizontal.
     /// The quadrilateral of the four points is mapped onto its bounding rectangle.
     /// </summary>
     public class PerspectiveCorrectionFilter : ImageFilter
@@ -284,8 +284,7 @@ namespace Valvobex.Cronos.Filter
         private PointF[] Corners()
         {
             Point a0 = Points[0], a1 = Points[1], b0 = Points[2], b1 = Points[3];
-            bool vertical = CorrectionMethod == CorrectionMethod.Vertical || CorrectionMethod == CorrectionMethod.VerticalCurve;
-            if (vertical)
+            if (CorrectionMethod == CorrectionMethod.Vertical)
             {
                 // Two near-vertical lines: the first is left, each runs top to bottom.
                 Point[] l = a0.Y <= a1.Y ? new[] { a0, a1 } : new[] { a1, a0 };

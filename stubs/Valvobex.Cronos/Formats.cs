@@ -27,7 +27,6 @@ namespace Valvobex.Cronos.IR.Formats
         None, Thermal, Visible, HighContrast, MSX, Fusion, PanAndZoom,
         MSXMode = MSX, MsxInside = MSX, MspInside = HighContrast,
     }
-    public enum ImageTypes { IR, Photo }
 
     /// <summary>A picture in memory: its size and its pixels.</summary>
     public interface IPixels

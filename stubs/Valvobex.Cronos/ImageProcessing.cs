@@ -12,7 +12,7 @@ using Valvobex.Cronos.IR.Formats;
 namespace Valvobex.Cronos.ImageProcessing
 {
     public enum RegistrationMethod { Deterministic, Pairwise }
-    public enum Blending { None, Average, SuperResolution }
+    public enum Blending { SuperResolution }
 
     /// <summary>Filters run one after the other; the last one's picture is the result.</summary>
     public class Pipeline

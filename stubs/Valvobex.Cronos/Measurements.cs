@@ -140,7 +140,7 @@ namespace Valvobex.Cronos.Metadata
     public enum ExternalSensorQuantity
     {
         Unknown, DC_Voltage, AC_Voltage, Resistance, Capacitance, Temperature, RelativeHumidity,
-        RelativeHumdity2, AbsoluteHumidity, AbsoluteHumidity2, Pressure, Frequency, Current,
+        RelativeHumdity2, AbsoluteHumidity, AbsoluteHumidity2, Pressure, Frequency,
     }
 
     public enum ExternalSensorAuxiliary { None, AC, DewPoint, Ambient, IR, Reference }

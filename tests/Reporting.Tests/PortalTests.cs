@@ -189,5 +189,5 @@ namespace Reporting.Tests
                 Assert.False(File.Exists(Path.Combine(templates, "Roof.dotx")));
             }
         }
-}
+    }
 }

@@ -51,7 +51,7 @@ namespace Reporting.Tests
         public void FolderSearchReportsRunningEachImageFoundAndCompletedOffTheCallersThread()
         {
             string folder = Run.TempDir();
-            foreach (string name in new[] { "roof north.jpg", "wall.jpg", "door.jpg", "roof notes.txt" })
+            foreach (string name in new[] { "roof north.jpg", "ROOF.jpg", "wall.jpg", "walls.jpg", "door.jpg", "roof notes.txt" })
                 File.WriteAllText(Path.Combine(folder, name), "");
             Directory.CreateDirectory(Path.Combine(folder, "sub"));
             File.WriteAllText(Path.Combine(folder, "sub", "roof east.jpg"), "");
@@ -76,7 +76,9 @@ namespace Reporting.Tests
             }
 
             var search = new SearchData { m_text1 = "roof", m_text2 = "wall", m_logicalOperator = SearchData.LogicalOperator.OR };
-            Assert.Equal(new object[] { SearchThreadState.Running, "roof north.jpg", "wall.jpg", SearchThreadState.Completed }, Search(search));
+            Assert.Equal(new object[] { SearchThreadState.Running, "roof north.jpg", "ROOF.jpg", "wall.jpg", "walls.jpg", SearchThreadState.Completed }, Search(search));
+            var exact = new SearchData { m_text1 = "roof", m_text2 = "wall", m_logicalOperator = SearchData.LogicalOperator.OR, m_caseSensitive = true, m_exactstring = true };
+            Assert.Equal(new object[] { SearchThreadState.Running, "wall.jpg", SearchThreadState.Completed }, Search(exact));
 
             search.m_searchRecursive = true;
             search.m_logicalOperator = SearchData.LogicalOperator.AND;
@@ -90,7 +92,7 @@ namespace Reporting.Tests
             search.m_endDate = DateTime.Today.AddSeconds(-1);
             Assert.Equal(new object[] { SearchThreadState.Running, SearchThreadState.Completed }, Search(search));
             search.m_endDate = DateTime.Today.AddDays(1).AddSeconds(-1);
-            Assert.Equal(new object[] { SearchThreadState.Running, "roof north.jpg", "roof east.jpg", SearchThreadState.Completed }, Search(search));
+            Assert.Equal(new object[] { SearchThreadState.Running, "roof north.jpg", "ROOF.jpg", "roof east.jpg", SearchThreadState.Completed }, Search(search));
         }
     }
 }

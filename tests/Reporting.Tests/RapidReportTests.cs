@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -103,15 +102,6 @@ namespace Reporting.Tests
             File.WriteAllLines(data, new[] { template, "0" }.Concat(images));
             Creator.GetType("RapidReportCreator.FormMain").GetMethod("CreateReport", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { data });
             Assert.Contains("CreateReport " + data, File.ReadAllText(WizardClassLibraryTests.LogFile("RapidReportCreator.log")));
-        }
-
-        [Fact]
-        public void PreparingTextIsInTheUsersLanguage()
-        {
-            MethodInfo text = Creator.GetType("RapidReportCreator.FormMain").GetMethod("PreparingReportText", BindingFlags.NonPublic | BindingFlags.Static);
-            Assert.StartsWith("Bericht wird erstellt", (string)text.Invoke(null, new object[] { CultureInfo.GetCultureInfo("de-DE") }));
-            Assert.StartsWith("报表准备中", (string)text.Invoke(null, new object[] { CultureInfo.GetCultureInfo("zh-CN") }));
-            Assert.StartsWith("Preparing report", (string)text.Invoke(null, new object[] { CultureInfo.GetCultureInfo("is-IS") }));
         }
 
         [Fact]

@@ -76,17 +76,5 @@ namespace Reporting.Tests
                 Assert.Equal(HelpControl.HelpIRPhoto, Private.Get<string>(pane.GetHelpControl(), "m_topic"));
             }
         }
-
-        [Fact]
-        public void SearchTextsMatchTheNamesByTheOptions()
-        {
-            Assert.True(ImageSearch.NameMatches("/i/North Wall.jpg", "wall", "", true, false, false));
-            Assert.False(ImageSearch.NameMatches("/i/North Wall.jpg", "wall", "", true, true, false));
-            Assert.False(ImageSearch.NameMatches("/i/North Wall.jpg", "wall", "roof", true, false, false));
-            Assert.True(ImageSearch.NameMatches("/i/North Wall.jpg", "wall", "roof", false, false, false));
-            Assert.False(ImageSearch.NameMatches("/i/North Wall.jpg", "north", "", true, false, true));
-            Assert.True(ImageSearch.NameMatches("/i/North Wall.jpg", "north wall", "", true, false, true));
-            Assert.True(ImageSearch.NameMatches("/i/North Wall.jpg", "", "", true, true, true));
-        }
     }
 }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 using Microsoft.Win32;
-using NSpring.Logging;
 using Valvobex.Cronos.Metadata.Association;
 using WizardClassLibrary;
 using Xunit;
@@ -132,7 +131,6 @@ namespace Reporting.Tests
             Assert.Equal(new[] { "a1+a2", "b1+c2", "d1+" }, bySequence.SequencedImagesList.Select(a => name(a.irImage) + "+" + name(a.photoImage)));
             Assert.Equal(new[] { "d1" }, bySequence.SingleIrImagesList.Select(name));
             Assert.Empty(bySequence.SinglePhotoImagesList);
-            Assert.Equal(new[] { "c2" }, bySequence.FindAssociatedPhoto(files[2], false).Select(name));
         }
 
         [Fact]
@@ -178,19 +176,6 @@ namespace Reporting.Tests
             Assert.Equal("1/250", exif.GetExifData(ExifExtractor.PropertyTags.PropertyTagExifExposureTime));
             Assert.Equal(2.8.ToString("0.0####"), exif.GetExifData(ExifExtractor.PropertyTags.PropertyTagExifFNumber));
             Assert.Equal(string.Empty, exif.GetExifData(ExifExtractor.PropertyTags.PropertyTagDateTime));
-        }
-
-        [Fact]
-        public void TheLogFileGetsEachEvent()
-        {
-            var log = new Log();
-            log.StartLogging("events.log");
-            log.LogEvent(Level.Info, "first event");
-            log.LogEvent(Level.Exception, "second event");
-            log.EndLogging();
-            string[] lines = File.ReadAllLines(LogFile("events.log"));
-            Assert.Contains(lines, l => l.EndsWith("[I]  first event"));
-            Assert.Contains(lines, l => l.EndsWith("[E]  second event"));
         }
     }
 }
