@@ -159,6 +159,16 @@ namespace DevComponents.DotNetBar
         public string TitleText { get { return Text; } set { Text = value; } }
         public bool ExpandButtonVisible { get; set; } = true;
 
+        /// <summary>Docked children lie below the title bar.</summary>
+        public override Rectangle DisplayRectangle
+        {
+            get
+            {
+                Rectangle area = base.DisplayRectangle;
+                return new Rectangle(area.X, area.Y + TitleHeight, area.Width, Math.Max(0, area.Height - TitleHeight));
+            }
+        }
+
         public bool Expanded
         {
             get { return _expanded; }
@@ -180,7 +190,10 @@ namespace DevComponents.DotNetBar
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (var brush = new SolidBrush(ForeColor))
+            // A title colour given only as a part of the colour scheme is drawn in the system's text colour.
+            Color fore = !TitleStyle.ForeColor.Color.IsEmpty ? TitleStyle.ForeColor.Color
+                : TitleStyle.ForeColor.ColorSchemePart != eColorSchemePart.None ? SystemColors.ControlText : ForeColor;
+            using (var brush = new SolidBrush(fore))
                 e.Graphics.DrawString((_expanded ? "- " : "+ ") + Text, Font, brush, 2, 2);
         }
 
@@ -489,8 +502,8 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>Stacks its groups: each title, then the controls of the expanded ones.</summary>
-    public class ExplorerBar : Control, ISupportInitialize
+    /// <summary>Stacks its groups: each title, then the controls of the expanded ones; scrolls when they are taller than it.</summary>
+    public class ExplorerBar : ScrollableControl, ISupportInitialize
     {
         private const int TitleHeight = 24;
         private readonly List<Rectangle> _titles = new List<Rectangle>();
@@ -498,6 +511,7 @@ namespace DevComponents.DotNetBar
         public ExplorerBar()
         {
             Groups = new GroupCollection(this);
+            AutoScroll = true;
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true);
         }
 
@@ -512,27 +526,28 @@ namespace DevComponents.DotNetBar
         public void RecalcLayout()
         {
             _titles.Clear();
-            int y = 0;
+            // The width beside the scroll bar, when it shows (Mono's client area keeps its width).
+            bool scrolls = VerticalScroll.Visible;
+            int width = scrolls ? Math.Min(ClientSize.Width, Width - SystemInformation.VerticalScrollBarWidth) : ClientSize.Width, y = 0;
             foreach (ExplorerBarGroupItem group in Groups)
             {
                 if (!group.Visible)
                 {
-                    ShowItems(group, false, ref y);
+                    ShowItems(group, false, width, ref y);
                     continue;
                 }
-                _titles.Add(new Rectangle(0, y, Width, TitleHeight));
+                _titles.Add(new Rectangle(0, y, width, TitleHeight));
                 y += TitleHeight;
-                ShowItems(group, group.Expanded, ref y);
+                ShowItems(group, group.Expanded, width, ref y);
                 y += GroupSpacing;
             }
-            AutoScrollHeight = y;
+            AutoScrollMinSize = new Size(0, y);
+            if (VerticalScroll.Visible != scrolls)
+                RecalcLayout();
             Invalidate();
         }
 
-        /// <summary>Height the stacked groups take.</summary>
-        public int AutoScrollHeight { get; private set; }
-
-        private void ShowItems(ExplorerBarGroupItem group, bool show, ref int y)
+        private void ShowItems(ExplorerBarGroupItem group, bool show, int width, ref int y)
         {
             foreach (BaseItem item in group.SubItems)
             {
@@ -542,7 +557,7 @@ namespace DevComponents.DotNetBar
                 control.Visible = show;
                 if (!show)
                     continue;
-                control.SetBounds(0, y, Width, control.Height);
+                control.SetBounds(0, y + AutoScrollPosition.Y, width, control.Height);
                 y += control.Height;
             }
         }
@@ -565,6 +580,12 @@ namespace DevComponents.DotNetBar
             finally { _inLayout = false; }
         }
 
+        protected override void OnScroll(ScrollEventArgs se)
+        {
+            base.OnScroll(se);
+            Invalidate();
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -574,6 +595,7 @@ namespace DevComponents.DotNetBar
                 if (!group.Visible || i >= _titles.Count)
                     continue;
                 Rectangle title = _titles[i++];
+                title.Offset(0, AutoScrollPosition.Y);
                 Color back = group.TitleStyle.BackColor.IsEmpty || group.TitleStyle.BackColor.A == 0 ? Color.DimGray : group.TitleStyle.BackColor;
                 using (var brush = new SolidBrush(back))
                     e.Graphics.FillRectangle(brush, title);
@@ -585,7 +607,7 @@ namespace DevComponents.DotNetBar
                 }
                 Color text = group.TitleStyle.TextColor.IsEmpty ? ForeColor : group.TitleStyle.TextColor;
                 using (var brush = new SolidBrush(text))
-                    e.Graphics.DrawString(group.Text, group.TitleStyle.Font ?? Font, brush, x, title.Y + 4);
+                    e.Graphics.DrawString(group.Text.Replace("&&", "&"), group.TitleStyle.Font ?? Font, brush, x, title.Y + 4);
             }
         }
 
@@ -597,7 +619,7 @@ namespace DevComponents.DotNetBar
             {
                 if (!group.Visible || i >= _titles.Count)
                     continue;
-                if (_titles[i++].Contains(e.Location))
+                if (_titles[i++].Contains(e.X, e.Y - AutoScrollPosition.Y))
                 {
                     group.Expanded = !group.Expanded;
                     return;

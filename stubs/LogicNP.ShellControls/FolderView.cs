@@ -28,8 +28,23 @@ namespace LogicNP.FolderViewControl
             RefreshView();
         }
 
-        /// <summary>The file view that lists the selected folder.</summary>
-        public LogicNP.FileViewControl.FileView FileView { get; set; }
+        private LogicNP.FileViewControl.FileView _fileView;
+
+        /// <summary>The file view that lists the selected folder; the tree follows the folders it opens.</summary>
+        public LogicNP.FileViewControl.FileView FileView
+        {
+            get { return _fileView; }
+            set
+            {
+                _fileView = value;
+                if (value != null)
+                    value.CurrentFolderChanged += (s, e) =>
+                    {
+                        if (value.CurrentFolder != (string)_tree.SelectedNode?.Tag)
+                            SelectNode(new PIDL(value.CurrentFolder), false);
+                    };
+            }
+        }
         public bool ShowContextMenus { get; set; }
         public new BorderStyles BorderStyle { get; set; }
         public bool HideSelection { get { return _tree.HideSelection; } set { _tree.HideSelection = value; } }
@@ -96,7 +111,7 @@ namespace LogicNP.FolderViewControl
 
         private void Tree_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (FileView != null)
+            if (FileView != null && FileView.CurrentFolder != (string)e.Node.Tag)
                 FileView.CurrentFolder = (string)e.Node.Tag;
             AfterSelect?.Invoke(this, new FolderViewEventArgs(new FolderNode((string)e.Node.Tag)));
         }

@@ -43,8 +43,13 @@ namespace Valvobex.Cronos.Filter
             {
                 var sorted = values.Select((v, i) => new { v, i }).OrderBy(p => p.v).ToArray();
                 var levels = new double[count];
-                for (int rank = 0; rank < count; rank++)
-                    levels[sorted[rank].i] = count > 1 ? (double)rank / (count - 1) : 0.5;
+                for (int start = 0, end; start < count; start = end)
+                {
+                    // Equal values share one level: the middle rank of their run.
+                    for (end = start; end < count && sorted[end].v == sorted[start].v; end++) { }
+                    for (int rank = start; rank < end; rank++)
+                        levels[sorted[rank].i] = count > 1 ? (start + end - 1) / 2.0 / (count - 1) : 0.5;
+                }
                 return levels;
             }
             double min = values.DefaultIfEmpty(0).Min(), max = values.DefaultIfEmpty(0).Max();

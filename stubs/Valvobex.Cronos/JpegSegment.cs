@@ -24,10 +24,9 @@ namespace Valvobex.Cronos
 
         public static Dictionary<string, string> Read(Stream stream)
         {
-            var text = new StringBuilder();
-            foreach (byte[] payload in Segments(ReadAll(stream)).Where(s => s.IsOurs).Select(s => s.Payload))
-                text.Append(Encoding.UTF8.GetString(payload));
-            return Parse(text.ToString());
+            // A character may lie across two segments, so the text is decoded from all of them at once.
+            byte[] payload = Segments(ReadAll(stream)).Where(s => s.IsOurs).SelectMany(s => s.Payload).ToArray();
+            return Parse(Encoding.UTF8.GetString(payload));
         }
 
         internal static Dictionary<string, string> Parse(string text)

@@ -185,9 +185,7 @@ namespace Reporting.Tests
                 second.Show();
                 Application.DoEvents();
             }
-            var folderViewControl = Private.Get<UserControl>(Library.ImageSourceControl, "_folderViewControl");
             Browse(_folder);
-            Private.Call(folderViewControl, "_folderView_NodeClick", null, new FolderViewEventArgs(new FolderNode(_folder)));
             Library.ImageSourceControl.ImageSource = ImageSourceControl.Source.Folder;
 
             Assert.False((bool)Private.Call(_form, "CancelExit"));

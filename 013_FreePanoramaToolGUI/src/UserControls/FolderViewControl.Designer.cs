@@ -69,6 +69,7 @@ namespace FreePanoramaTool.GUI.UserControls
             try
             {
                 _selectedPath = e.Node.Path;
+                _selectedFolder = e.Node.Pidl;
                 if (FireEvent)
                 {
                     if (OnFolderClicked != null) OnFolderClicked(this, new EventArgs());
