@@ -14,15 +14,15 @@ namespace LogicNP.FolderViewControl
         public event EventHandler<FolderViewEventArgs> AfterSelect;
 
         // The selected node, known before the tree is shown; a folder tree starts on its first root.
-        private TreeViewItem m_selected;
+        private TreeViewItem selected;
 
         public FolderViewWPF()
         {
             foreach (DriveInfo drive in DriveInfo.GetDrives().Where(d => d.IsReady))
                 Items.Add(CreateNode(drive.RootDirectory));
-            m_selected = Items.OfType<TreeViewItem>().FirstOrDefault();
-            if (m_selected != null)
-                m_selected.IsSelected = true;
+            selected = Items.OfType<TreeViewItem>().FirstOrDefault();
+            if (selected != null)
+                selected.IsSelected = true;
         }
 
         /// <summary>The background colour, as the WinForms control names it.</summary>
@@ -39,7 +39,7 @@ namespace LogicNP.FolderViewControl
         /// <summary>The path of the selected folder, or null.</summary>
         public string SelectedPath
         {
-            get { return m_selected == null ? null : (string)m_selected.Tag; }
+            get { return selected == null ? null : (string)selected.Tag; }
         }
 
         /// <summary>The selected folder, or null.</summary>
@@ -72,9 +72,9 @@ namespace LogicNP.FolderViewControl
                     return false;
                 if (string.Equals(((string)node.Tag).TrimEnd(System.IO.Path.DirectorySeparatorChar), target, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (m_selected != null)
-                        m_selected.IsSelected = false;
-                    m_selected = node;
+                    if (selected != null)
+                        selected.IsSelected = false;
+                    selected = node;
                     node.IsSelected = true;
                     node.IsExpanded = expand;
                     node.BringIntoView();
@@ -90,7 +90,7 @@ namespace LogicNP.FolderViewControl
             base.OnSelectedItemChanged(e);
             if (!(e.NewValue is TreeViewItem node))
                 return;
-            m_selected = node;
+            selected = node;
             if (AfterSelect != null)
                 AfterSelect(this, new FolderViewEventArgs(SelectedNode));
         }
