@@ -163,34 +163,38 @@ namespace Db99Ctrl
         return 0;
       }
 
-      // Open, the table work and Close have no try/finally here. An exception after Open leaves
-      // the connection open and the temp tables in place, so the next Open on the same connection
-      // fails.
+      // After Open, the table work runs in a try/finally, so the temp tables are dropped and the
+      // connection is closed even when an exception occurs.
       oleDbConnection.Open();
-
-      CreateTempTables();
-
-      foreach (Filter f in this.queries[queryIndex].QueryFilters)
+      try
       {
-        ApplyImageFilter(f.FilterType, f.FilterSQL);
+        CreateTempTables();
+
+        foreach (Filter f in this.queries[queryIndex].QueryFilters)
+        {
+          ApplyImageFilter(f.FilterType, f.FilterSQL);
+        }
+        string sql = "SELECT irPath FROM [" + this.sourceTable + "]";
+
+        OleDbCommand cmd = new OleDbCommand();
+        cmd.Connection = oleDbConnection;
+        cmd.CommandText = sql;
+        OleDbDataReader reader = cmd.ExecuteReader();
+        // The previous result list is cleared only once the filters have been applied. A run that
+        // returns 0 because the query has no filters leaves the old image list as it was.
+        this.images.Clear();
+
+        while (reader.Read())
+        {
+          this.images.Add(reader.GetString(0));
+        }
+        reader.Close();
       }
-      string sql = "SELECT irPath FROM " + this.sourceTable;
-
-      OleDbCommand cmd = new OleDbCommand();
-      cmd.Connection = oleDbConnection;
-      cmd.CommandText = sql;
-      OleDbDataReader reader = cmd.ExecuteReader();
-      // The previous result list is cleared only once the filters have been applied. A run that
-      // returns 0 because the query has no filters leaves the old image list as it was.
-      this.images.Clear();
-
-      while (reader.Read())
+      finally
       {
-        this.images.Add(reader.GetString(0));
+        DropTempTables();
+        oleDbConnection.Close();
       }
-      reader.Close();
-      DropTempTables();
-      oleDbConnection.Close();
 
       return this.images.Count;
     }
@@ -256,23 +260,16 @@ namespace Db99Ctrl
       // happens, so that filter is skipped without touching the current result.
       if (strFilter.Length > 0)
       {
-        // An emptying or insert that throws is swallowed and the swap below still runs, so the
-        // next filter and the final result read a destination that may be empty or only partly
-        // filled.
-        try
-        {
-          OleDbCommand command = new OleDbCommand();
-          command.Connection = oleDbConnection;
-          strCommand = strEmptyTable;
-          strCommand = strCommand.Replace("%s", this.destTable);
-          command.CommandText = strCommand;
-          command.ExecuteNonQuery();
-          command.CommandText = strFilter;
-          command.ExecuteNonQuery();
-        }
-        catch
-        {
-        }
+        // An emptying or insert that throws is passed on to the caller, and the swap below then
+        // does not run.
+        OleDbCommand command = new OleDbCommand();
+        command.Connection = oleDbConnection;
+        strCommand = strEmptyTable;
+        strCommand = strCommand.Replace("%s", "[" + this.destTable + "]");
+        command.CommandText = strCommand;
+        command.ExecuteNonQuery();
+        command.CommandText = strFilter;
+        command.ExecuteNonQuery();
         // Swap tables.
         tempStr = this.sourceTable;
         this.sourceTable = this.destTable;
@@ -291,12 +288,12 @@ namespace Db99Ctrl
       this.tempTable2 = System.Guid.NewGuid().ToString();
       this.tempTable2 = this.tempTable2.Replace("-", "Q");
       cmd = strCreateIRTable;
-      cmd = cmd.Replace("%s", this.tempTable1);
+      cmd = cmd.Replace("%s", "[" + this.tempTable1 + "]");
       command.CommandText = cmd;
       command.ExecuteNonQuery();
 
       cmd = strCreateIRTable;
-      cmd = cmd.Replace("%s", this.tempTable2);
+      cmd = cmd.Replace("%s", "[" + this.tempTable2 + "]");
       command.CommandText = cmd;
       command.ExecuteNonQuery();
 
@@ -307,7 +304,7 @@ namespace Db99Ctrl
       // every image. The SELECT * copy relies on tblIR having the same column order as the temp
       // table layout.
       cmd = strCopyTable;
-      cmd = cmd.Replace("%1", this.sourceTable);
+      cmd = cmd.Replace("%1", "[" + this.sourceTable + "]");
       cmd = cmd.Replace("%2", "tblIR");
       command.CommandText = cmd;
       command.ExecuteNonQuery();
@@ -323,12 +320,12 @@ namespace Db99Ctrl
         OleDbCommand command = new OleDbCommand();
         command.Connection = oleDbConnection;
         cmd = strDropTable;
-        cmd = cmd.Replace("%s", this.tempTable1);
+        cmd = cmd.Replace("%s", "[" + this.tempTable1 + "]");
         command.CommandText = cmd;
         command.ExecuteNonQuery();
 
         cmd = strDropTable;
-        cmd = cmd.Replace("%s", this.tempTable2);
+        cmd = cmd.Replace("%s", "[" + this.tempTable2 + "]");
         command.CommandText = cmd;
         command.ExecuteNonQuery();
       }
