@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 
 namespace TerminateTrueUpdate
@@ -19,9 +20,18 @@ namespace TerminateTrueUpdate
                 if (pc.ProcessName.ToLower() == R9update.ToLower() || pc.ProcessName.ToLower() == R8update.ToLower() ||
                     pc.ProcessName.ToLower() == Reporterupdate.ToLower() || pc.ProcessName.ToLower() == ReportCenter.ToLower())
                 {
-                    // Kill throws if the process has exited or access is denied, which ends the
-                    // loop and leaves later matches running.
-                    pc.Kill();
+                    // Kill throws if the process has exited or access is denied; such a process
+                    // is skipped so later matches are still killed.
+                    try
+                    {
+                        pc.Kill();
+                    }
+                    catch (Win32Exception)
+                    {
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
                 }
             }
         }
