@@ -20,7 +20,7 @@ namespace VALVOBEX.RapidReport
 
         public FileDropCounter() {
 
-            // Resolved once per instance; an empty path makes the launch below fail.
+            // Resolved once per instance; an empty path skips the launch below.
             reportCreatorPath = FileCreator.GetCreateReporterPath();
 
         }
@@ -36,7 +36,7 @@ namespace VALVOBEX.RapidReport
         protected override DragDropEffects OnDragDrop(DragDropEventArgs e) {
 
             // Open rapid report file
-            if (OpenRapidReportFile(TargetFile)) {
+            if (!String.IsNullOrEmpty(reportCreatorPath) && OpenRapidReportFile(TargetFile)) {
 
                 // Create file
                 string fileName = FileCreator.CreateFile(this.Files, template, pageNo);
