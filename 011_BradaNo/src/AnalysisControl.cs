@@ -55,6 +55,11 @@ namespace BradaNo
         {    
             this._tableLayoutPanel.SuspendLayout();
             this._tableLayoutPanelMeterLink.SuspendLayout();
+            for (int k = this._tableLayoutPanel.Controls.Count - 1; k >= 0; k--)
+            {
+                this._tableLayoutPanel.Controls[k].Dispose();
+            }
+
             this._tableLayoutPanel.Controls.Clear();
             this._tableLayoutPanel.RowStyles.Clear();
             // The row count is set before filling, and every added row also gets its own auto-size
@@ -134,12 +139,22 @@ namespace BradaNo
                 if (this.tableLayoutMOSeries.Controls.Count != 0)
                 {
                     this.tableLayoutMOSeries.SuspendLayout();
+                    for (int k = this.tableLayoutMOSeries.Controls.Count - 1; k >= 0; k--)
+                    {
+                        this.tableLayoutMOSeries.Controls[k].Dispose();
+                    }
+
                     this.tableLayoutMOSeries.Controls.Clear();
                     this.tableLayoutMOSeries.RowStyles.Clear();
                 }
                 if (this.tableLayoutEXSeries.Controls.Count != 0)
                 {
                     this.tableLayoutEXSeries.SuspendLayout();
+                    for (int k = this.tableLayoutEXSeries.Controls.Count - 1; k >= 0; k--)
+                    {
+                        this.tableLayoutEXSeries.Controls[k].Dispose();
+                    }
+
                     this.tableLayoutEXSeries.Controls.Clear();
                     this.tableLayoutEXSeries.RowStyles.Clear();
                 }
