@@ -134,8 +134,8 @@ namespace BradaNo
       // fails to parse throws out of ReadEtfFile.
       string nds = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
       int is1 = line.IndexOf("=");
-      // The name stops one character before '='. For "Steel =0.80" the name is "Steel".
-      string s1 = line.Substring(0, is1 - 1).Trim();
+      // The name is the text before '=', trimmed. For "Steel =0.80" the name is "Steel".
+      string s1 = line.Substring(0, is1).Trim();
       string s2 = line.Substring(is1 + 1, line.Length - is1 - 1).Trim();
       
       s2 = s2.Replace(".", nds);

@@ -68,13 +68,13 @@ namespace Reporting.Tests
             string table = Path.Combine(Run.TempDir(), "materials.etf");
             File.WriteAllLines(table, new[]
             {
-                "Emissivity table", "#Error log", "# a comment", "<Metals>", "Steel =0.80", "Copper = 0.07",
+                "Emissivity table", "#Error log", "# a comment", "<Metals>", "Steel =0.80", "Copper = 0.07", "Brass=0.60",
                 "<>", "Water =0.96", "no value here",
             });
             ButtonItem menu = OpenEtf(table);
             Assert.Equal(new[] { "Metals", "Water 0.96" }, menu.SubItems.Cast<BaseItem>().Select(i => i.Text));
             ButtonItem metals = (ButtonItem)menu.SubItems[0];
-            Assert.Equal(new[] { "Steel 0.80", "Copper 0.07" }, metals.SubItems.Cast<BaseItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "Steel 0.80", "Copper 0.07", "Brass 0.60" }, metals.SubItems.Cast<BaseItem>().Select(i => i.Text));
             Assert.Equal(0.07, (double)metals.SubItems[1].Tag);
 
             File.WriteAllLines(table, new[] { "Broken =x.y" });
