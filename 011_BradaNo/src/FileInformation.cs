@@ -205,7 +205,7 @@ namespace BradaNo
         Stream imageFile = null;
         try
         {
-          imageFile = System.IO.File.Open(fileName, FileMode.Open);
+          imageFile = System.IO.File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
           // Loading succeeds only if the content is an image that System.Drawing can decode. The
           // result is discarded because only the file type is needed here.
           System.Drawing.Image.FromStream(imageFile);
