@@ -247,10 +247,13 @@ namespace FreePanoramaTool.GUI
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
 			e.Cancel = CancelExit();
-			Process Proc = Process.GetCurrentProcess();
-			Proc.Kill();
 			
 			base.OnClosing(e);
+			if (!e.Cancel)
+			{
+				Process Proc = Process.GetCurrentProcess();
+				Proc.Kill();
+			}
 		}
 
 		void SaveSettings()

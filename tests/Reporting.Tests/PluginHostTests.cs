@@ -71,6 +71,9 @@ namespace Reporting.Tests
                 Assert.Equal(2, form.SelectedTab);
                 Assert.False(toolbar.AskPluginIfItIsOkToClose());
                 Assert.Equal(2, plugin.UnloadQuestions);
+                form.Close();
+                Assert.Equal(3, plugin.UnloadQuestions);
+                Assert.True(form.Visible, "the window closed although the plug-in refused");
 
                 string qc = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Sample Vendor", "BSW", "QC");
                 int before = Directory.GetFiles(qc).Length;
