@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using FreePanoramaTool.GUI.Properties;
 using System.Security.AccessControl;
+using System.Security.Principal;
 
 namespace FreePanoramaTool.GUI.Languages
 {
@@ -160,7 +161,7 @@ namespace FreePanoramaTool.GUI.Languages
                 sw.WriteLine(name);
                 // Granting Users full control lets a later non-elevated run overwrite the file;
                 // the rule is added while the writer is still open.
-                AddFileSecurity(directory, "Users", FileSystemRights.FullControl, AccessControlType.Allow);
+                AddFileSecurity(directory, new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null).Translate(typeof(NTAccount)).Value, FileSystemRights.FullControl, AccessControlType.Allow);
                 sw.Close();
                 stream1.Close();
 
@@ -172,7 +173,7 @@ namespace FreePanoramaTool.GUI.Languages
 
                 // Create the file.
                 sw.WriteLine(name);
-                AddFileSecurity(directory, "Users", FileSystemRights.FullControl, AccessControlType.Allow);
+                AddFileSecurity(directory, new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null).Translate(typeof(NTAccount)).Value, FileSystemRights.FullControl, AccessControlType.Allow);
                 sw.Close();
                 stream1.Close();
 
