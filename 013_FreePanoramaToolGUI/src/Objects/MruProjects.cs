@@ -80,11 +80,15 @@ namespace FreePanoramaTool.GUI.Objects
 							keyValue.DeleteValue(valueName);
 						}
 
-						// Values are named "1", "2", ... in list order. The loop stops once count
-						// reaches MaxMruCount, so at most 9 entries are written.
+						// Values are named "1", "2", ... in list order. The oldest entries are skipped
+						// and the loop stops once count reaches MaxMruCount, so at most the 9 newest
+						// entries, at the end of the list, are written.
 						int count = 1;
+						int skip = _projects.Count - (MaxMruCount - 1);
 						foreach (string fileName in _projects)
 						{
+							if (skip-- > 0)
+								continue;
 
 							keyValue.SetValue(count.ToString(), fileName);
 							count++;
