@@ -59,8 +59,8 @@ namespace FreePanoramaTool.GUI
             log.Info("Application started");
             
             // The first command-line argument is the requested language; starting with no
-            // arguments throws here, before the unhandled-exception handler is attached.
-            _mainForm = new FormMain(repLang[0].ToString());
+            // arguments falls back to the en-US culture name.
+            _mainForm = new FormMain(repLang.Length > 0 ? repLang[0].ToString() : culture1.Name);
 
             // Component handling application or form can pass unhandled exceptions down to the
             // common language runtime(CLR). If you implement an event handler for the 

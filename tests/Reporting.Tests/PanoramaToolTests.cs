@@ -60,15 +60,22 @@ namespace Reporting.Tests
             Application.DoEvents();
         }
 
+        static Process StartProgram(string home, string language)
+        {
+            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Run.Dir, "FreePanoramaTool.exe") + "\" " + language) { UseShellExecute = false, WorkingDirectory = Run.Dir };
+            psi.EnvironmentVariables["HOME"] = home;
+            return Process.Start(psi);
+        }
+
+        static string LogFile(string home) => Path.Combine(home, ".config", "Example Systems", "BSW", "LogFile.txt");
+
         [Fact]
         public void StartsInTheLanguageGivenAndWritesItsLog()
         {
             string home = Run.TempDir();
-            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Run.Dir, "FreePanoramaTool.exe") + "\" en") { UseShellExecute = false, WorkingDirectory = Run.Dir };
-            psi.EnvironmentVariables["HOME"] = home;
-            string log = Path.Combine(home, ".config", "Example Systems", "BSW", "LogFile.txt");
+            string log = LogFile(home);
             Func<string> settings = () => string.Concat(Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).Select(File.ReadAllText));
-            using (Process program = Process.Start(psi))
+            using (Process program = StartProgram(home, "en"))
             {
                 for (int i = 0; i < 60 && !(File.Exists(log) && settings().Contains("</configuration>")); i++)
                     Thread.Sleep(500);
@@ -77,6 +84,15 @@ namespace Reporting.Tests
             }
             Assert.Contains("Application started", File.ReadAllText(log));
             Assert.Contains("<value>en</value>", settings());
+
+            string plainStart = Run.TempDir();
+            using (Process program = StartProgram(plainStart, ""))
+            {
+                for (int i = 0; i < 60 && !File.Exists(LogFile(plainStart)); i++)
+                    Thread.Sleep(500);
+                Assert.False(program.WaitForExit(3000), "the program ended when started without a language");
+                program.Kill();
+            }
         }
 
         [Fact]
