@@ -557,8 +557,12 @@ namespace FreePanoramaTool.GUI.UserControls
 					}
 
 					// do nothing if the file is not a jpeg
-					if (Path.GetExtension(imageFileName).ToLower() != ".jpg")
-						return;
+					string extension = Path.GetExtension(imageFileName).ToLower();
+					if (extension != ".jpg" && extension != ".jpeg")
+					{
+						item = fileView.NextSelectedItem;
+						continue;
+					}
 
 					// get associated image from image
 					AssociatedImage associatedImage = assoc.GetAssociatedImage(imageFileName);
