@@ -50,7 +50,11 @@ namespace FreePanoramaTool.GUI.UserControls
                 }
 
                 stream = File.Open(fileName, FileMode.Open);
-                Image img = Image.FromStream(stream);
+                Image img;
+                using (Image src = Image.FromStream(stream))
+                {
+                    img = new Bitmap(src);
+                }
                 _pictureBox.Image = img;
 
                 if (flag)
