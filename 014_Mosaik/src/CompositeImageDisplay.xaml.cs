@@ -1503,6 +1503,7 @@ namespace Mosaik
                         imgCompositeImage.Source = (System.Windows.Media.ImageSource)bmpSource.CreateBitmapSource(RunFiltersBitmap(imageToBeCropped.Frame));
 
                         recCanvas.Children.Clear();
+                        RemoveCropFromCur();
                         // ImageCropped is raised without a null check, so the host must subscribe
                         // before OK is pressed.
                         ImageCropped(imageToBeCropped);
