@@ -22,8 +22,8 @@ namespace Mosaik
     public partial class FreeStitchHolder : System.Windows.Controls.UserControl
     {
         /// <summary>
-        /// Raised with "ImageAdded" and the loaded path, or "ImageRemoved" and a path cut from the
-        /// thumbnail's source URI.
+        /// Raised with "ImageAdded" and the loaded path, or "ImageRemoved" and the local path of
+        /// the thumbnail's source URI.
         /// </summary>
         public event FreeStitchGridChanged Changed;
         public event ImageDisplay_MouseDown imageDisplay_MouseDown;
@@ -137,7 +137,7 @@ namespace Mosaik
         private void imgdisp_Change(object sender, EventArgs e)
         {
             ImageDisplay img = (sender as ImageDisplay);
-            string s = img.imgTaggedImage.Source.ToString().Substring(img.imgTaggedImage.Source.ToString().LastIndexOf(":") - 1);
+            string s = ((BitmapImage)img.imgTaggedImage.Source).UriSource.LocalPath;
             panImgHolder.Children.Remove(img);
             if (Changed != null)
             {
@@ -210,10 +210,10 @@ namespace Mosaik
 
         private bool CheckIfIRFile(string fileName)
         {
-            // Starts true. A path without a .jpg or .jpeg extension is reported as IR without
+            // Starts false. A path without a .jpg or .jpeg extension is reported as not IR without
             // being opened. So is a JPEG whose associated type is none of the three thermal kinds.
             // Any exception gives false.
-            bool isIRFile = true;
+            bool isIRFile = false;
             try
             {
                 if (IsJpeg(fileName))
