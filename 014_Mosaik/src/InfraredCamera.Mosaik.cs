@@ -57,9 +57,9 @@ namespace Mosaik
             // Crop and perspective tools stay disabled until a stitched image exists.
             ResetToolBar(CompositeImageDisplay.ToolType.Pointer);
             ApplyStyles();
-            // The plug-in path is relative, so it resolves against the process's current
+            // The plug-in path is the application's base directory, not the process's current
             // directory.
-            FormatFactory.Instance.InitFormatPlugins(".\\");
+            FormatFactory.Instance.InitFormatPlugins(AppDomain.CurrentDomain.BaseDirectory);
         }
         #endregion
         #region Private Fields
@@ -181,7 +181,7 @@ namespace Mosaik
                 }
             }
             // The prompt appears only when there are unsaved stitch results. Temp thumbnail files
-            // are deleted whatever the answer.
+            // are deleted unless the user cancels.
             bool retValue = true;
 
             if (ImageModified == true)
@@ -190,7 +190,10 @@ namespace Mosaik
             }
             _lastRetValue = retValue;
             _dtLastCall = DateTime.Now;
-            DeleteTempStitchedImages();
+            if (retValue)
+            {
+                DeleteTempStitchedImages();
+            }
             return retValue;
         }
         #region Multiselect events
