@@ -67,9 +67,9 @@ namespace Mosaik
         private System.Resources.ResourceManager resourceManager;
         private CultureInfo _ci;
         /// <summary>
-        /// Holds Save, the first enum member, until a button handler sets it.
+        /// Holds Cancel, also after each new Question, until a button handler sets it.
         /// </summary>
-        private SaveFileFormResult _saveFileFormResult;
+        private SaveFileFormResult _saveFileFormResult = SaveFileFormResult.Cancel;
         private System.ComponentModel.IContainer components;
 
         private string language = "en-EN";
@@ -89,6 +89,7 @@ namespace Mosaik
             set
             {
                 this._labelQuestion.Text = value;
+                _saveFileFormResult = SaveFileFormResult.Cancel;
             }
         }
 
