@@ -204,8 +204,7 @@ namespace NewReport.Controls
 
         /// <summary>
         /// Writes the sketch-free render under LocalApplicationData\Temp\SketchImages using the
-        /// source file's name. An existing file with that name is reused as is, even if it came
-        /// from a different image.
+        /// source file's name. An existing file with that name is replaced by the new render.
         /// </summary>
         void SaveBitMapImageWithoutSketch(Bitmap bitmapImage)
         {
@@ -233,13 +232,15 @@ namespace NewReport.Controls
 
                 #endregion
 
-                if (!File.Exists(fileName))
+                if (File.Exists(fileName))
                 {
-                    // Disposes the caller's bitmap after saving.
-                    using (bitmapImage)
-                    {
-                        bitmapImage.Save(fileName);
-                    }
+                    File.Delete(fileName);
+                }
+
+                // Disposes the caller's bitmap after saving.
+                using (bitmapImage)
+                {
+                    bitmapImage.Save(fileName);
                 }
 
                 reportImage = new ImageHelper();
@@ -331,6 +332,7 @@ namespace NewReport.Controls
 
                 if (firstLoad)
                 {
+                    SketchEnabled = true;
                     EnableDisableSketchButton(sketch);
                     return;
                 }
@@ -509,6 +511,10 @@ namespace NewReport.Controls
             SketchEnabled = true;
             
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+            if (files == null || files.Length == 0)
+            {
+                return;
+            }
             reportImage = new ImageHelper();
             string imgfilename = files[0];
             thumbnail = null;
