@@ -151,7 +151,7 @@ namespace NewReport.Controls
         private void reportListViewControl_DragOver(object sender, System.Windows.DragEventArgs e)
         {
             ListBox lb = (ListBox)sender;
-            ImageListViewItem selectedItem = (ImageListViewItem)lb.SelectedItem;
+            ImageListViewItem selectedItem = lb.SelectedItem as ImageListViewItem;
 
             if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
             {
