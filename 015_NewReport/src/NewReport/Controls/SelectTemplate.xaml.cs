@@ -17,6 +17,7 @@ using WizardClassLibrary;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using System.Windows.Interop;
+using System.Runtime.InteropServices;
 using Valvobex.Cronos.Diagnostics.Log;
 using System.Drawing;
 using Microsoft.Win32;
@@ -366,18 +367,23 @@ namespace NewReport.Controls
             this.Cursor = System.Windows.Input.Cursors.Arrow;
         }
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public System.Windows.Controls.Image  ConvertDrawingImageToWPFImage(System.Drawing.Image gdiImg)
         {
             System.Windows.Controls.Image image = new System.Windows.Controls.Image();
 
             Bitmap bmp = new Bitmap(gdiImg);
-            // GetHbitmap creates a GDI handle that must be freed with DeleteObject; it is never
-            // released here.
+            // GetHbitmap creates a GDI handle that must be freed with DeleteObject; it is
+            // released once the WPF copy has been made.
             IntPtr hBitmap = bmp.GetHbitmap();
             ImageSource WpfBitmap = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
                                         hBitmap,
                                         IntPtr.Zero, Int32Rect.Empty,
                                         System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
+            bmp.Dispose();
 
             image.Source = WpfBitmap;
             return image;
