@@ -47,6 +47,8 @@ namespace ProWizard.Controls
         /// </summary>
         public MessageBoxButtons _result;
 
+        private bool _resultChosenByButton;
+
         public MessageBoxButtons UserResult
         {
             get { return _result; }
@@ -60,19 +62,22 @@ namespace ProWizard.Controls
             InitializeComponent();
             this.buttonOK.Click += buttonOK_Click;
             // Any close, including the button handlers' own Close calls, passes through this
-            // handler, so UserResult always ends as Cancel after the window closes.
+            // handler; it records Cancel only when no button has already chosen a result.
             this.Closing += DisplayMessage_Closing;
         }
 
         private void DisplayMessage_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            UserResult = MessageBoxButtons.Cancel;
-            this.Close();
+            if (!_resultChosenByButton)
+            {
+                UserResult = MessageBoxButtons.Cancel;
+            }
         }
 
         private void buttonOK_Click(object sender, RoutedEventArgs e)
         {
             UserResult = MessageBoxButtons.OK;
+            _resultChosenByButton = true;
             this.Close();
         }
 
@@ -107,12 +112,14 @@ namespace ProWizard.Controls
         private void buttonYes_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             UserResult = MessageBoxButtons.Yes;
+            _resultChosenByButton = true;
             Close();
         }
 
         private void buttonNO_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             UserResult = MessageBoxButtons.No;
+            _resultChosenByButton = true;
             Close();
         }
 
