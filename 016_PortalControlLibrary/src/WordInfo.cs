@@ -13,6 +13,7 @@ namespace PortalControlLibrary
     public class WordInfo
     {
         private static Word.Application wordApp;
+        private static bool ownsApp;
         private WordInfo()
         {
         }
@@ -35,6 +36,10 @@ namespace PortalControlLibrary
             catch
             {
             }
+            finally
+            {
+                ReleaseOwnedApp();
+            }
             return result;
         }
         public static string Version()
@@ -50,7 +55,34 @@ namespace PortalControlLibrary
             catch
             {
             }
+            finally
+            {
+                ReleaseOwnedApp();
+            }
             return result;
+        }
+        private static void ReleaseOwnedApp()
+        {
+            if (ownsApp && wordApp != null)
+            {
+                try
+                {
+                    object missing = Type.Missing;
+                    wordApp.Quit(ref missing, ref missing, ref missing);
+                }
+                catch
+                {
+                }
+                try
+                {
+                    Marshal.ReleaseComObject(wordApp);
+                }
+                catch
+                {
+                }
+                wordApp = null;
+            }
+            ownsApp = false;
         }
         /// <summary>
         /// Tries to attach to an already running Word up to 10 times, 100 ms apart, for about one
@@ -62,6 +94,7 @@ namespace PortalControlLibrary
             // Cleared on every call, so each BuildNumber or Version call attaches again instead of
             // reusing an earlier instance.
             wordApp = null;
+            ownsApp = false;
             for (int i = 0; i < 10; i++)
             {
                 try
@@ -86,6 +119,7 @@ namespace PortalControlLibrary
                 if (wordApp == null)
                 {
                     wordApp = new Word.ApplicationClass();
+                    ownsApp = wordApp != null;
                 }
             }
             catch
