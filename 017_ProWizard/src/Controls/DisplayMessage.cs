@@ -105,10 +105,11 @@ namespace ProWizard.Controls
         /// </summary>
         void DisplayMessage_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Closing through the 'x' counts as Cancel. Because the base class cancels every
-            // close, the Close call in this handler raises the Closing event again.
-            UserResult = Result.Cancel;
-            Close();
+            // Closing through the 'x' counts as Cancel. A result already set by a button is kept.
+            if (UserResult == Result.Undefined)
+            {
+                UserResult = Result.Cancel;
+            }
         }
 
         /// <summary>
@@ -227,9 +228,12 @@ namespace ProWizard.Controls
             ProWizard.Properties.Settings.Default.Save();
             // delete any Neevia port we added
             WizardClassLibrary.LoadBehavior.DeleteNeeviaPrinters();
-            // GetWindow on a window returns that same window, so this closes the dialog itself.
-            Window owerWindow = Window.GetWindow(this);
-            owerWindow.Close();
+            // The owner is the host window, which is closed before the dialog.
+            Window owerWindow = this.Owner;
+            if (owerWindow != null)
+            {
+                owerWindow.Close();
+            }
             Close();
         }
         private void buttonAbort_Click(object sender, RoutedEventArgs e)
