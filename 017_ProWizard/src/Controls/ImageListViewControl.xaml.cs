@@ -212,6 +212,10 @@ namespace ProWizard.Controls
         {
             ListBox parent = (ListBox)sender;
             dragSource = parent;
+            var hit = parent.InputHitTest(e.GetPosition(parent)) as UIElement;
+            ListBoxItem container = hit as ListBoxItem ?? (hit == null ? null : FindVisualParent<ListBoxItem>(hit) as ListBoxItem);
+            if (container == null || !container.IsSelected)
+                return;
             object data = GetDataFromListBox(dragSource, e.GetPosition(parent));
 
             if (data != null)
@@ -302,6 +306,9 @@ namespace ProWizard.Controls
 
         private void Image_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            ListBoxItem container = FindVisualParent<ListBoxItem>((DependencyObject)sender) as ListBoxItem;
+            if (container == null || !container.IsSelected)
+                return;
             object data = GetDataFromListBox(imageListView, e.GetPosition(imageListView));
 
             if (data != null)
