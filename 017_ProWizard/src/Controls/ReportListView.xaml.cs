@@ -301,8 +301,10 @@ namespace ProWizard.Controls
             else
                 bestPage = GetBestTemplatePageIRAndPhoto();
 
-            // A bestPage of -1 throws here. This happens when there is no template file or no
-            // template pages.
+            // A bestPage of -1 happens when there is no template file or no template pages, and
+            // the files are then ignored.
+            if (templateFile == null || bestPage < 0)
+                return;
             numIROnPage = templateFile.TemplatePages[bestPage].GetIRCount();
             numPhotoOnPage = templateFile.TemplatePages[bestPage].GetPhotoCount();
 
@@ -644,13 +646,14 @@ namespace ProWizard.Controls
                         }
                     }
                 }
-                // For the first two tiers, a match is returned only when the selected template
-                // page is among several candidates. A single match, or several without the
-                // selected page, falls through to the next tier.
-                if (bestPage != -1)
+                // The first tier falls back to its first match. For the second tier, a match is
+                // returned only when the selected template page is among several candidates. A
+                // single match, or several without the selected page, falls through to the next tier.
+                if (bestPage == -1)
                 {
-                    return bestPage;
+                    bestPage = pageIndexes[0];
                 }
+                return bestPage;
             }
 
             pageIndexes.Clear();
@@ -727,8 +730,8 @@ namespace ProWizard.Controls
         }
 
         /// <summary>
-        /// Same tiering as for single IR, but with photo slots. Unlike the IR search, every tier
-        /// falls back to its first match.
+        /// Same tiering as for single IR, but with photo slots. Unlike the IR search's second
+        /// tier, every tier falls back to its first match.
         /// </summary>
         private int GetBestTemplatePageSinglePhoto()
         {
