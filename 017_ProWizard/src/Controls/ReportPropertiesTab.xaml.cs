@@ -182,9 +182,10 @@ namespace ProWizard.Controls
 				// whose label and value are both null.
 				ExReportProperty eProp = FindReportProperty(m_templateFile.ReportProperties, prop.PropertyLabel);
 
-				if (eProp.PropertyValue == null)
+				if (eProp.PropertyLabel != null)
 				{
-					eProp.PropertyValue = string.Empty;
+					ReportProperty existing = m_templateFile.ReportProperties.Find(p => p.PropertyLabel == prop.PropertyLabel);
+					existing.PropertyValue = prop.PropertyValue;
 				}
 				else
 				{
@@ -386,7 +387,7 @@ namespace ProWizard.Controls
 			{
 				// The list is reloaded from the template only when TemplateFiles accepts its file
 				// name; otherwise the current values stay.
-				if (m_templateFiles.IsTemplateInfoOK(m_TemplateFile.FileName))
+				if (m_TemplateFile != null && m_templateFiles.IsTemplateInfoOK(m_TemplateFile.FileName))
 					FillPropertyList();
 			}
 		}
