@@ -16,6 +16,7 @@ using ProWizard.Objects;
 using ImageTemplateItem = NewReport.Objects.ImageTemplateItem;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 
 namespace ProWizard.Controls
@@ -212,13 +213,25 @@ namespace ProWizard.Controls
 			return string.Empty;
 		}
 
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
+
 		public Image ConvertDrawingImageToWPFImage(System.Drawing.Image gdiImg)
 		{
 			Image imgControl = new Image();
-			System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(gdiImg); ;
-			IntPtr hBitmap = bmp.GetHbitmap();
-			ImageSource WpfBitmap = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-			imgControl.Source = WpfBitmap;
+			using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(gdiImg))
+			{
+				IntPtr hBitmap = bmp.GetHbitmap();
+				try
+				{
+					ImageSource WpfBitmap = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+					imgControl.Source = WpfBitmap;
+				}
+				finally
+				{
+					DeleteObject(hBitmap);
+				}
+			}
 
 			return imgControl;
 		}
