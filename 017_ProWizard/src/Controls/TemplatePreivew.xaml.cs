@@ -167,7 +167,7 @@ namespace ProWizard.Controls
                 // drive only for drive-letter paths.
                 driveLetter = driveLetter.Remove(2);
 
-                if (IsDiskspaceLow(driveLetter))
+                if (driveLetter[1] == ':' && IsDiskspaceLow(driveLetter))
                 {
                     errorMsg = driveLetter + " " + ReportResourceManager.GetResourceString("STRING_LOW_DISK_SPACE");
                 }
@@ -178,7 +178,7 @@ namespace ProWizard.Controls
                     errorMsg = errorMsg + ". " + reason;
                 }
 
-                ReportResourceManager.GetResourceString("STRING_CRITICAL_ERROR");
+                MessageBox.Show(errorMsg, ReportResourceManager.GetResourceString("STRING_CRITICAL_ERROR"), MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
             // Disable the creating preview message
