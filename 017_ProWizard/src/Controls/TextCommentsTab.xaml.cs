@@ -140,7 +140,7 @@ namespace ProWizard.Controls
                         TextComment txtCmt = new TextComment();
                         txtCmt.CommentLabel = txtCommentTemplate.CommentLabel;
                         txtCmt.CommentValue = txtCommentTemplate.CommentValue;
-                        editItem.Add(new ExTextComment
+                        editItem.Insert(GetFlatIndex(index + 1), new ExTextComment
                         {
                             ImageName = System.IO.Path.GetFileName(rli.ImageList[index].FileName),
                             CommentLabel = txtCmt.CommentLabel,
@@ -286,9 +286,9 @@ namespace ProWizard.Controls
                 {
                     rli.TextComments[i].Clear();
                 }
-                if (string.Compare(editItem.ElementAt(0).CommentLabel, defaultLabel, true) == 0)
+                if (string.Compare(editItem.ElementAt(GetFlatIndex(i)).CommentLabel, defaultLabel, true) == 0)
                 {
-                    editItem.RemoveAt(0);
+                    editItem.RemoveAt(GetFlatIndex(i));
                 }
             }
         }
@@ -346,6 +346,17 @@ namespace ProWizard.Controls
                 }
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Gets the position in the flat list of the first comment of the given IR image
+        /// </summary>
+        private int GetFlatIndex(int irIndex)
+        {
+            int flatIndex = 0;
+            for (int i = 0; i < irIndex; i++)
+                flatIndex += rli.TextComments[i].Count;
+            return flatIndex;
         }
 
         /// <summary>
@@ -443,7 +454,7 @@ namespace ProWizard.Controls
                         TextComment txtCmt = new TextComment();
                         txtCmt.CommentLabel = txtCommentTemplate.CommentLabel;
                         txtCmt.CommentValue = txtCommentTemplate.CommentValue;
-                        editItem.Add(new ExTextComment
+                        editItem.Insert(GetFlatIndex(index + 1), new ExTextComment
                         {
                             ImageName = System.IO.Path.GetFileName(rli.ImageList[index].FileName),
                             CommentLabel = txtCmt.CommentLabel,
