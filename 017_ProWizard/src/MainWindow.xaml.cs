@@ -43,6 +43,7 @@ namespace ProWizard
         private string m_templateFolder = string.Empty;
         private int m_templatePageNo = -1;
         private bool m_loaded;
+        private bool m_templateRestored;
         private PIDL m_lastPIDL;
         private ImageHelper m_reportImage = new ImageHelper();
         private Dictionary<string, string> m_imageUniqueID = new Dictionary<string, string>();
@@ -462,7 +463,7 @@ namespace ProWizard
             }
             if (reportListViewControl.SelectedItems.Count() > 0)
             {
-                idx = Math.Min(idx, reportListViewControl.SelectedItems.Count() - 1);
+                idx = Math.Min(idx, reportListViewControl.ReportListItems.Count() - 1);
                 txtCommentsControl.FillTextComments(reportListViewControl.ReportListItems[idx]);
             }
             else
@@ -765,6 +766,8 @@ namespace ProWizard
         private void SelectDefaultTemplateFolder()
         {
             RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\VALVOBEX Systems\VALVOBEX Word Reporting");
+            if (key == null)
+                return;
 
             string path = key.GetValue("TemplateDir") as string;
             path = Valvobex.Cronos.Diagnostics.Log.Extensions.ExpandEnvironmentVariables(path);
@@ -855,7 +858,9 @@ namespace ProWizard
                 
             catch
             {
-                //do nothing! cant find it, no big deal
+                //cant find it, no big deal; the folder handlers are still attached
+                folderViewTemplate.AfterSelect += folderViewTemplate_AfterSelect;
+                folderView.AfterSelect += FolderViewWPF_AfterSelect;
             }
 
             firstShow = false;
@@ -1450,7 +1455,8 @@ namespace ProWizard
                     string strMessage = ReportResourceManager.GetResourceString("STRING_CANNOT_START_WORD");
                     displayMessage.Show(strMessage, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-                    return true;
+                    this.Cursor = Cursors.Arrow;
+                    return false;
                 }
 
                 bool sketchWarnings;
@@ -1461,6 +1467,8 @@ namespace ProWizard
                     string strTitle = ReportResourceManager.GetResourceString("STRING_CRITICAL_ERROR");
 
                     displayMessage.Show(strMessage, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.Cursor = Cursors.Arrow;
+                    return false;
                 }
                               
             }
@@ -1470,6 +1478,8 @@ namespace ProWizard
                 string strTitle = ReportResourceManager.GetResourceString("STRING_CRITICAL_ERROR");
 
                 displayMessage.Show(strMessage, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Cursor = Cursors.Arrow;
+                return false;
 
             }
 
@@ -1574,12 +1584,12 @@ namespace ProWizard
                 wizardState.ImageFolder = folderView.SelectedNode.Pidl;
 
                 // A session saved from the template tab holds no report pages.
+                wizardState.Report = InitProReport();
                 if (wizardState.TabPage == LoadControl.Templates)
                 {
-                    reportListViewControl.ReportListItems.Clear();
+                    wizardState.Report.ReportPages.Clear();
 
                 }
-                wizardState.Report = InitProReport();
                 wizardState.Report.ReportProperties = GetReportProperties();
 
 
@@ -1711,8 +1721,9 @@ namespace ProWizard
 
         void folderViewTemplate_AfterSelect(object sender, FolderViewEventArgs e)
         {
-            if (m_loaded)
+            if (m_loaded && !m_templateRestored)
             {
+                m_templateRestored = true;
                 m_lastPIDL = ReadPIDL(LoadControl.Templates);
                 if (m_lastPIDL != null)
                 {
