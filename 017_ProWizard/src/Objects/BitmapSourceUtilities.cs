@@ -21,10 +21,11 @@ namespace ProWizard.Objects
             if (source == null)
                 return null;
 
-            // The first call fixes the dispatcher to the calling thread. Later calls from any
+            // The first call fixes the dispatcher to the application's dispatcher, or to the
+            // calling thread when there is no application. Later calls from any
             // other thread are marshalled to it through Invoke, so the WPF objects are created on
             // that thread.
-            if (_dispatcher == null) _dispatcher = Dispatcher.CurrentDispatcher;
+            if (_dispatcher == null) _dispatcher = Application.Current != null ? Application.Current.Dispatcher : Dispatcher.CurrentDispatcher;
 
             if (_dispatcher.CheckAccess())
                 return CreateBitmapSourceThreadSafe(source);
