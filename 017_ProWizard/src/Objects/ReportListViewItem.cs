@@ -338,8 +338,12 @@ namespace ProWizard.Objects
                     var format = default(Valvobex.Cronos.IR.Formats.ImageFormat);
                     var ir = new IRImage();
                     fileInfo = new FileInfo(fileName);
-                    // The file is opened once for each IR slot. Only the stream from the last pass
-                    // is closed in finally, because each pass overwrites fileInfoStream.
+                    // The file is opened once for each IR slot. The stream from the previous pass
+                    // is closed here, and the one from the last pass is closed in finally.
+                    if (fileInfoStream != null)
+                    {
+                        fileInfoStream.Close();
+                    }
                     fileInfoStream = File.Open(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read);
                     var error = Valvobex.Cronos.IRIO.Open(fileInfoStream, ir, out format);
                     if (format != null)
