@@ -33,8 +33,8 @@ namespace RapidReportCreator
         {
             // Get some template infos
             bool exists;
-            // When exists is false, Word is restarted with the add-in registered. tf is not
-            // fetched again, so a null tf still returns true with no report built.
+            // When exists is false, Word is restarted with the add-in registered and tf is
+            // fetched again. A null tf returns false with no report built.
             TemplateFile tf = m_templateFiles.GetTemplateInfo(template, out exists, null);
 
             if (exists == false)
@@ -65,6 +65,7 @@ namespace RapidReportCreator
                 // add-in.
                 CheckAndRegisterWordAddin(pathToValvobexWordAddin);
                 exists = WordApp.StartApp();
+                tf = m_templateFiles.GetTemplateInfo(template, out exists, null);
             }
 
             if (tf != null)
@@ -122,7 +123,7 @@ namespace RapidReportCreator
                 }
             }
 
-            return true;
+            return tf != null;
         }
 
         /// <summary>
