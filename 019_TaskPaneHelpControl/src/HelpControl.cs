@@ -111,6 +111,7 @@ namespace TaskPaneHelpControl {
             if (!m_autoUpdate) {
                 m_autoUpdate = true;
                 webBrowser.GoBack();
+                return;
             }
             m_autoUpdate = false;
         }
