@@ -229,6 +229,11 @@ namespace WizardClassLibrary
                     destinationPath += "\\Pictures\\VALVOBEX Systems"; 
 
             // Now create all of the directories           
+            if (!Directory.Exists(destinationPath))
+            {
+                Directory.CreateDirectory(destinationPath);
+            }
+
             foreach (string dirPath in Directory.GetDirectories(sourcePath, "*", SearchOption.AllDirectories))
             {
                 // Mirrors the source tree under the destination by swapping the source prefix in

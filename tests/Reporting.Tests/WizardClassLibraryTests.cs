@@ -160,6 +160,17 @@ namespace Reporting.Tests
             LoadBehavior.EnableAddins();
             using (var key = Registry.CurrentUser.OpenSubKey(Disabled))
                 Assert.Equal(new[] { "other" }, key.GetValueNames());
+
+            // A first run copies the sample images into the user's pictures.
+            const string Reporter = @"SOFTWARE\VALVOBEX Systems\VALVOBEX Reporter";
+            string install = Run.TempDir(), profile = Run.TempDir();
+            Directory.CreateDirectory(Path.Combine(install, "Sample Images"));
+            Pictures.Jpeg(Path.Combine(install, "Sample Images", "roof.jpg"), Color.Red);
+            Reg.Set(Registry.LocalMachine, Reporter, "InstallDir", install + "/");
+            Registry.CurrentUser.DeleteSubKeyTree(Reporter, false);
+            Environment.SetEnvironmentVariable("USERPROFILE", profile);
+            LoadBehavior.InitializeWordTemplatesAndSampleImages();
+            Assert.True(File.Exists(Path.Combine(profile, "Pictures", "VALVOBEX Systems", "roof.jpg")));
         }
 
         [Fact]
