@@ -267,16 +267,18 @@ namespace WizardClassLibrary
                 return null;
             }
 
-            Image image = Image.FromFile(previewFile);
-            // One thumbnail is built per TIFF frame, meaning one per template page.
-            int numberOfThumbnails = NumberOfThumbnails(image);
-
-            Image[] previews = new Image[numberOfThumbnails];
-            for (int i = 0; i < numberOfThumbnails; ++i)
+            using (Image image = Image.FromFile(previewFile))
             {
-                previews[i] = GetThumbnailWithIndex(image, i, ThumbnailWidth, ThumbnailHeight);
+                // One thumbnail is built per TIFF frame, meaning one per template page.
+                int numberOfThumbnails = NumberOfThumbnails(image);
+
+                Image[] previews = new Image[numberOfThumbnails];
+                for (int i = 0; i < numberOfThumbnails; ++i)
+                {
+                    previews[i] = GetThumbnailWithIndex(image, i, ThumbnailWidth, ThumbnailHeight);
+                }
+                return previews;
             }
-            return previews;
         }
 
 
