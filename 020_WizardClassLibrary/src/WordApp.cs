@@ -326,10 +326,12 @@ namespace WizardClassLibrary
                 CheckAndRegisterWordAddin(dllPath);
                 wordAddinFound = StartApp();
                 wordAddin = FindWordAddin(log);
-                // If the add-in is still not found after registering, this throws a
-                // NullReferenceException to the caller.
-                wordAddin.CreateReport(reportFile);
-                succeeded = true;
+                // If the add-in is still not found after registering, no report is created.
+                if (wordAddin != null)
+                {
+                    wordAddin.CreateReport(reportFile);
+                    succeeded = true;
+                }
             }
             return succeeded;
         }
