@@ -25,6 +25,11 @@ namespace BradaNo
         public void AddTextAnnotations(List<FileInformation.TextComment> textComments)
         {
             _tableLayoutPanel.SuspendLayout();
+            for (int k = _tableLayoutPanel.Controls.Count - 1; k >= 0; k--)
+            {
+                _tableLayoutPanel.Controls[k].Dispose();
+            }
+
             _tableLayoutPanel.Controls.Clear();
             _tableLayoutPanel.RowStyles.Clear();
             Color color = ParseStylesheet.GetColor("RightPanelBackground1", "Organise", "RightPanel", "Background");
