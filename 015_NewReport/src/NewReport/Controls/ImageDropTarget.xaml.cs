@@ -108,7 +108,7 @@ namespace NewReport.Controls
 
             chkImageSketch.ToolTip = chkImageSketch.Content = ReportResourceManager.GetResourceString("STRING_SKETCH");
 
-            FormatFactory.Instance.InitFormatPlugins(@".\");
+            FormatFactory.Instance.InitFormatPlugins(AppDomain.CurrentDomain.BaseDirectory);
 
         }
 
@@ -311,7 +311,7 @@ namespace NewReport.Controls
 
                 this.SaveDCImageWithoutSketch = false;
 
-                Valvobex.Cronos.IR.Formats.FormatFactory.Instance.InitFormatPlugins(@".\");
+                Valvobex.Cronos.IR.Formats.FormatFactory.Instance.InitFormatPlugins(AppDomain.CurrentDomain.BaseDirectory);
                 this.ReadFile(filePath);
                 var frame = this._format.Frame;
 
