@@ -124,17 +124,20 @@ namespace ProWizard.Controls
         }
 
         /// <summary>
-        /// Cancel saves settings, runs the printer cleanup and closes the window GetWindow returns,
-        /// before closing this dialog.
+        /// Cancel saves settings, runs the printer cleanup and closes the owner window before
+        /// closing this dialog.
         /// </summary>
         private void buttonCancel_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             this.UserResult = MessageBoxButtons.Cancel;
             Settings.Default.Save();
             LoadBehavior.DeleteNeeviaPrinters();
-            // Close the main window.
-            Window window = Window.GetWindow(this);
-            window.Close();
+            // Close the main window, the owner of this dialog.
+            Window window = this.Owner;
+            if (window != null)
+            {
+                window.Close();
+            }
 
             // Close this window.
             Close();
