@@ -61,7 +61,7 @@ namespace RapidReportCreator
                 if (creator.GetTemplateInfo(lines.Skip(2).ToList(), lines[0], int.Parse(lines[1])))
                     creator.CreateReport();
                 else
-                    log.LogEvent(Level.Info, "The template " + lines[0] + " has no page for images");
+                    log.LogEvent(Level.Info, "The template " + lines[0] + " could not be read or has no page for images");
             }
             catch (Exception ex)
             {
