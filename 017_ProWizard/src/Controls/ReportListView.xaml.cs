@@ -266,7 +266,7 @@ namespace ProWizard.Controls
         private void reportListViewControl_DragOver(object sender, DragEventArgs e)
         {
             ListBox listView = (ListBox)sender;
-            ImageListViewItem image = (ImageListViewItem)(listView.SelectedItem);
+            ImageListViewItem image = listView.SelectedItem as ImageListViewItem;
             if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
             {
                 // A selected image in the list turns the drop effect off. Otherwise a file drop is
