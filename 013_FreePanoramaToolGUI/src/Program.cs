@@ -60,7 +60,7 @@ namespace FreePanoramaTool.GUI
             
             // The first command-line argument is the requested language; starting with no
             // arguments falls back to the en-US culture name.
-            _mainForm = new FormMain(repLang.Length > 0 ? repLang[0].ToString() : culture1.Name);
+            _mainForm = new FormMain(repLang.Length > 0 ? repLang[0] : culture1.Name);
 
             // Component handling application or form can pass unhandled exceptions down to the
             // common language runtime(CLR). If you implement an event handler for the 
