@@ -64,7 +64,7 @@ namespace RapidReportCreator
                 // Registration runs before StartApp so the restarted Word instance sees the
                 // add-in.
                 CheckAndRegisterWordAddin(pathToValvobexWordAddin);
-                exists = WordApp.StartApp();
+                WordApp.StartApp();
                 tf = m_templateFiles.GetTemplateInfo(template, out exists, null);
             }
 
