@@ -51,15 +51,22 @@ namespace BradaNo
             }
         }
 
+        /// <summary>
+        /// Disposes the controls of a panel that is being refilled; the caller then clears it.
+        /// </summary>
+        internal static void DisposeControls(Control panel)
+        {
+            for (int k = panel.Controls.Count - 1; k >= 0; k--)
+            {
+                panel.Controls[k].Dispose();
+            }
+        }
+
         public void FillInformation()
         {    
             this._tableLayoutPanel.SuspendLayout();
             this._tableLayoutPanelMeterLink.SuspendLayout();
-            for (int k = this._tableLayoutPanel.Controls.Count - 1; k >= 0; k--)
-            {
-                this._tableLayoutPanel.Controls[k].Dispose();
-            }
-
+            DisposeControls(this._tableLayoutPanel);
             this._tableLayoutPanel.Controls.Clear();
             this._tableLayoutPanel.RowStyles.Clear();
             // The row count is set before filling, and every added row also gets its own auto-size
@@ -139,22 +146,14 @@ namespace BradaNo
                 if (this.tableLayoutMOSeries.Controls.Count != 0)
                 {
                     this.tableLayoutMOSeries.SuspendLayout();
-                    for (int k = this.tableLayoutMOSeries.Controls.Count - 1; k >= 0; k--)
-                    {
-                        this.tableLayoutMOSeries.Controls[k].Dispose();
-                    }
-
+                    DisposeControls(this.tableLayoutMOSeries);
                     this.tableLayoutMOSeries.Controls.Clear();
                     this.tableLayoutMOSeries.RowStyles.Clear();
                 }
                 if (this.tableLayoutEXSeries.Controls.Count != 0)
                 {
                     this.tableLayoutEXSeries.SuspendLayout();
-                    for (int k = this.tableLayoutEXSeries.Controls.Count - 1; k >= 0; k--)
-                    {
-                        this.tableLayoutEXSeries.Controls[k].Dispose();
-                    }
-
+                    DisposeControls(this.tableLayoutEXSeries);
                     this.tableLayoutEXSeries.Controls.Clear();
                     this.tableLayoutEXSeries.RowStyles.Clear();
                 }

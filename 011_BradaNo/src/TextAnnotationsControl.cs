@@ -25,11 +25,7 @@ namespace BradaNo
         public void AddTextAnnotations(List<FileInformation.TextComment> textComments)
         {
             _tableLayoutPanel.SuspendLayout();
-            for (int k = _tableLayoutPanel.Controls.Count - 1; k >= 0; k--)
-            {
-                _tableLayoutPanel.Controls[k].Dispose();
-            }
-
+            AnalysisControl.DisposeControls(_tableLayoutPanel);
             _tableLayoutPanel.Controls.Clear();
             _tableLayoutPanel.RowStyles.Clear();
             Color color = ParseStylesheet.GetColor("RightPanelBackground1", "Organise", "RightPanel", "Background");
