@@ -890,7 +890,7 @@ namespace ProWizard
             wizardRestoring = true;
             try
             {
-                BinaryFormatter deserializer = new BinaryFormatter();
+                BinaryFormatter deserializer = new BinaryFormatter { Binder = new WizardStateBinder() };
 
                 Microsoft.Win32.OpenFileDialog openFileDlg = new Microsoft.Win32.OpenFileDialog();
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -58,6 +60,37 @@ namespace ProWizard
         {
             get { return m_report; }
             set { m_report = value; }
+        }
+    }
+
+    /// <summary>
+    /// Lets a wizard session file bring back only what a WizardState is made of: the types of the
+    /// wizard, of its class library and of the folder view, and lists and arrays of them.
+    /// </summary>
+    public class WizardStateBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !IsSessionType(type))
+            {
+                throw new SerializationException("A wizard session file cannot hold " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsSessionType(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsSessionType(type.GetElementType());
+            }
+            if (type.IsGenericType)
+            {
+                return type.GetGenericTypeDefinition() == typeof(List<>) && IsSessionType(type.GetGenericArguments()[0]);
+            }
+            return type.IsPrimitive || type == typeof(string) || type.Assembly == typeof(WizardState).Assembly
+                || type.Assembly == typeof(ProReport).Assembly || type.Assembly == typeof(LogicNP.FolderViewControl.PIDL).Assembly;
         }
     }
 }

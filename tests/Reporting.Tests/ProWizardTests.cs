@@ -39,12 +39,18 @@ namespace Reporting.Tests
             var file = new MemoryStream();
             new BinaryFormatter().Serialize(file, state);
             file.Position = 0;
-            var opened = (WizardState)new BinaryFormatter().Deserialize(file);
+            var opened = (WizardState)new BinaryFormatter { Binder = new WizardStateBinder() }.Deserialize(file);
 
             Assert.Equal(LoadControl.TextComments, opened.TabPage);
             Assert.Equal("/templates", opened.TemplateFolder);
             Assert.Equal("/images", opened.ImageFolder.Path);
             Assert.Equal(Serializer.WritePro(report), Serializer.WritePro(opened.Report));
+
+            // A file that holds anything else is refused before its objects are made.
+            file = new MemoryStream();
+            new BinaryFormatter().Serialize(file, new System.Collections.ArrayList { "not a session" });
+            file.Position = 0;
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => new BinaryFormatter { Binder = new WizardStateBinder() }.Deserialize(file));
         }
 
         [Fact]
