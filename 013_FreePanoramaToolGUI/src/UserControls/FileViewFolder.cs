@@ -97,8 +97,20 @@ namespace FreePanoramaTool.GUI.UserControls
         /// <summary>
         /// Holds only JPEGs whose group id is not empty. Filled by AfterItemAdd workers or by
         /// RefreshLinkedImages, and cleared on BeforeFill unless a thumbnail resize is running.
+        /// The workers run at once, so the list is only used under its lock.
         /// </summary>
         private List<AssociatedImage> _assImages = new List<AssociatedImage>();
+
+        /// <summary>
+        /// A copy of the grouped pictures, for the UI thread to read while workers still add.
+        /// </summary>
+        private AssociatedImage[] GetAssImages()
+        {
+            lock (_assImages)
+            {
+                return _assImages.ToArray();
+            }
+        }
 
         /// <summary>
         /// recreate the linked image list with the updated table
@@ -106,7 +118,10 @@ namespace FreePanoramaTool.GUI.UserControls
         public void RefreshLinkedImages()
         {
             // Cleared first so a rebuild does not add the same pictures twice.
-            _assImages.Clear();
+            lock (_assImages)
+            {
+                _assImages.Clear();
+            }
             for (int i = 1; i <= _fileView.ItemCount; i++)
             {
                 ListItem item = _fileView.GetListItem(i);
@@ -135,7 +150,7 @@ namespace FreePanoramaTool.GUI.UserControls
             // linkedId stays Empty when the file is not in the list; since the list only holds
             // non-empty group ids, nothing then matches and the result is false.
             Guid linkedId = Guid.Empty;
-            foreach (AssociatedImage ai in _assImages)
+            foreach (AssociatedImage ai in GetAssImages())
             {
                 if (string.Compare(fileName, ai.FileName, true) == 0)
                 {
@@ -143,7 +158,7 @@ namespace FreePanoramaTool.GUI.UserControls
                     break;
                 }
             }
-            foreach (AssociatedImage ai in _assImages)
+            foreach (AssociatedImage ai in GetAssImages())
             {
                 // The file itself is skipped, so a picture that is alone in its group does not
                 // count as linked.
@@ -158,7 +173,7 @@ namespace FreePanoramaTool.GUI.UserControls
         public void ShowLinkedImages(string fileName)
         {
             // With no grouped pictures known, nothing can be linked.
-            if (_assImages.Count == 0)
+            if (GetAssImages().Length == 0)
             {
                 return;
             }
@@ -174,7 +189,7 @@ namespace FreePanoramaTool.GUI.UserControls
             }
 
             Guid linkedId = Guid.Empty;
-            foreach (AssociatedImage ai in _assImages)
+            foreach (AssociatedImage ai in GetAssImages())
             {
                 if (string.Compare(fileName, ai.FileName, true) == 0)
                 {
@@ -182,7 +197,7 @@ namespace FreePanoramaTool.GUI.UserControls
                     break;
                 }
             }
-            foreach (AssociatedImage ai in _assImages)
+            foreach (AssociatedImage ai in GetAssImages())
             {
                 if (linkedId == ai.GroupId && string.Compare(fileName, ai.FileName, true) != 0)
                 {
@@ -411,7 +426,10 @@ namespace FreePanoramaTool.GUI.UserControls
                     // the folder.
                     if (item.GroupId != Guid.Empty)
                     {
-                        _assImages.Add(item);
+                        lock (_assImages)
+                        {
+                            _assImages.Add(item);
+                        }
                     }
                 }
             }
@@ -438,7 +456,10 @@ namespace FreePanoramaTool.GUI.UserControls
         {
             if (_isChangingThumbnailSize == false)
             {
-                _assImages.Clear();
+                lock (_assImages)
+                {
+                    _assImages.Clear();
+                }
             }
         }
 
