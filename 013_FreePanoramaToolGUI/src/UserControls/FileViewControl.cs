@@ -161,16 +161,18 @@ namespace FreePanoramaTool.GUI.UserControls
 		{
 			if (_fileViewFolder.Visible || _fileViewCollection.Visible)
 			{
-				ListItem item = _fileViewFolder.FileViewControl.FirstSelectedItem;
+				// The selection is walked in the view that is shown.
+				FileViewFolder view = _fileViewFolder.Visible ? _fileViewFolder : _fileViewCollection;
+				ListItem item = view.FileViewControl.FirstSelectedItem;
 				
 				while (item != null)
 				{
-					if (_fileViewFolder.IsImageLinked(item.Path))
+					if (view.IsImageLinked(item.Path))
 					{
 						return true;
 					}
 					
-					item = _fileViewFolder.FileViewControl.NextSelectedItem;
+					item = view.FileViewControl.NextSelectedItem;
 				}
 			}
 			return false;
