@@ -464,8 +464,9 @@ namespace NewReport.Controls
                 string message = ReportResourceManager.GetResourceString("STRING_CHANGE_TEMPLATE_QUESTION");
                 string title = ReportResourceManager.GetResourceString("STRING_CHANGE_TEMPLATE");
                 
-                // The Yes/No answer is not read here; UserResult stays Yes.
+                // Only Yes keeps the change; No or closing the question leaves the template as it was.
                 displayMessage.Show(message, title, MessageBoxButtons.YesNo, Enums.MessageBoxIcon.Question);
+                UserResult = displayMessage.UserResult;
                
             }
 
