@@ -177,21 +177,23 @@ namespace BradaNo
     /// <param name="fileName"></param>
     public void SaveAs(string fileName)
     {
-      // This object is needed to specify the serialization format.
-      JpegFFFFormat format;
+      // This object is needed to specify the serialization format. A new file is saved as Jpeg.
+      JpegFFFFormat format = new JpegFFFFormat();
 
       // Get a format representing the mimetype of the image in the file you want to import
-      using (FileStream file = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+      if (File.Exists(fileName))
       {
-        format = (FormatFactory.Instance.Create(file) as JpegFFFFormat);
+        using (FileStream file = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+        {
+          format = (FormatFactory.Instance.Create(file) as JpegFFFFormat);
+        }
       }
 
       // Create the file and save the document
       using (FileStream file = File.Open(fileName, FileMode.Create, FileAccess.Write, FileShare.Write))
       {
-        // The format object comes from sniffing the existing file before it is truncated, so the
-        // file must already exist and be readable; the `as` cast yields null when the file is not
-        // a JPEG with FFF data.
+        // For an existing file the format object comes from sniffing it before it is truncated;
+        // the `as` cast yields null when the file is not a JPEG with FFF data.
         IRIO.Save(file, _irImage, format, _irImage.JpegImage);
       }
     }

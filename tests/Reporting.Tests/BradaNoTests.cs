@@ -101,6 +101,10 @@ namespace Reporting.Tests
             Assert.Equal(4.2, reread.Distance);
             Assert.Equal("T-640", reread.CameraModel);
             Assert.Equal(1.0, new BSWImage(original).Emissivity);
+
+            string fresh = Path.Combine(folder, "new.jpg");
+            image.SaveAs(fresh);
+            Assert.Equal(0.85, new BSWImage(fresh).Emissivity);
         }
     }
 }
