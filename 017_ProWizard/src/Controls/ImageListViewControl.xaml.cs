@@ -46,23 +46,25 @@ namespace ProWizard.Controls
 
                 imageFolder = value;
 
-                if (Directory.Exists(imageFolder))
+                // A running load is stopped first; when it has ended, the list is cleared and the
+                // new folder is loaded.
+                if (bw.IsBusy)
                 {
-                    // While a load is running, the new folder is stored but no new load starts and
-                    // the list keeps its current items.
-                    if (!bw.IsBusy)
-                    {
-                        imageList.Clear();
-                        bw.RunWorkerAsync();
-                    }
+                    reloadImageFolder = true;
+                    bw.CancelAsync();
+                }
+                else if (Directory.Exists(imageFolder))
+                {
+                    imageList.Clear();
+                    bw.RunWorkerAsync();
                 }
                 else
                 {
                     imageList.Clear();
                 }
 
-                // This fires right after the clear and before the worker adds anything, so
-                // handlers see an empty or still-filling list.
+                // This fires before the new folder's load adds anything, so handlers see an empty
+                // list, or the old folder's items while its stopped load ends.
                 if (this.ItemCountChanged != null)
                     ItemCountChanged(this);
             }
@@ -87,6 +89,7 @@ namespace ProWizard.Controls
         private System.Collections.ObjectModel.ObservableCollection<ImageListViewItem> imageList =
             new System.Collections.ObjectModel.ObservableCollection<ImageListViewItem>();
         private BackgroundWorker bw;
+        private bool reloadImageFolder = false;
 
         public System.Collections.ObjectModel.ObservableCollection<ImageListViewItem> ImageList
         {
@@ -124,6 +127,8 @@ namespace ProWizard.Controls
             bw = new BackgroundWorker();
             bw.DoWork += new DoWorkEventHandler(bw_DoWork);
             bw.ProgressChanged += new ProgressChangedEventHandler(bw_ProgressChanged);
+            bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
+            bw.WorkerSupportsCancellation = true;
             // This must be set before ImageFolder is assigned below, because that starts the
             // worker and ReportProgress throws otherwise.
             bw.WorkerReportsProgress = true;
@@ -235,6 +240,19 @@ namespace ProWizard.Controls
             imageList.Add(item);
         }
 
+        private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // The folder changed while the load ran: the items of the old folder go, and the new
+            // folder is loaded if it exists.
+            if (reloadImageFolder)
+            {
+                reloadImageFolder = false;
+                imageList.Clear();
+                if (Directory.Exists(imageFolder))
+                    bw.RunWorkerAsync();
+            }
+        }
+
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             List<string> items = FillListView();
@@ -245,6 +263,10 @@ namespace ProWizard.Controls
 
             for (int i = 0; i < arr.Length; i++)
             {
+                if (bw.CancellationPending)
+                {
+                    return;
+                }
                 // Files that ImageHelper cannot open are skipped, so the list can hold fewer
                 // entries than the folder has matching files.
                 if (imageHelper.OpenImage(items[i]))
