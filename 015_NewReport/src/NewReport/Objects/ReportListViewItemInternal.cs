@@ -367,9 +367,10 @@ namespace NewReport.Objects
                     Valvobex.Cronos.IR.Formats.ImageFormat format = null;
                     IRImage irImage = new IRImage();
                     FileInfo fileInfo = new FileInfo(fileName);
-                    // Each pass opens a new stream and only the last one is closed in finally.
+                    // Each pass closes the stream it has read; one that throws is closed in finally.
                     stream = File.Open(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read);
                     IRIO.Open(stream, irImage, out format);
+                    stream.Close();
                     if (format != null)
                     {
                         if ((format.FormatType != IRType.NoIR) ||
