@@ -373,8 +373,8 @@ namespace NewReport.Objects
                     stream.Close();
                     if (format != null)
                     {
-                        if ((format.FormatType != IRType.NoIR) ||
-                            (int)format.FormatType != 999 ||
+                        if ((format.FormatType != IRType.NoIR) &&
+                            (int)format.FormatType != 999 &&
                             format.FormatType != IRType.Unknown)
                         {
                             objectType = ObjectType.IR;
