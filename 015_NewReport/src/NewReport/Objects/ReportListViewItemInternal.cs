@@ -428,9 +428,7 @@ namespace NewReport.Objects
         }
 
         /// <summary>
-        /// ir counts every page object, not just IR ones, so it lines up with textComments only
-        /// when IR objects come before all others; an index past irCount throws, and the empty
-        /// catch ends the fill there.
+        /// ir counts the IR objects only, so it lines up with the IR slots of textComments.
         /// </summary>
         void GetTextCommentsFromTemplate()
         {
@@ -448,8 +446,8 @@ namespace NewReport.Objects
                             textComments[ir].Add(template);
                             textCommentsFromTemplate[ir].Add(template);
                         }
+                        ir++;
                     }
-                    ir++;
                 }
             }
             catch
