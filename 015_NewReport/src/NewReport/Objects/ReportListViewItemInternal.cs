@@ -462,10 +462,10 @@ namespace NewReport.Objects
         void UpdateTextComments(int ir)
         {
             textComments[ir].Clear();
-            // add the comments in the template to textComments 
+            // add copies of the comments in the template to textComments, so the template keeps its values
             foreach (TextComment templateComment in textCommentsFromTemplate[ir])
             {
-                textComments[ir].Add(templateComment);
+                textComments[ir].Add(new TextComment { CommentLabel = templateComment.CommentLabel, CommentValue = templateComment.CommentValue });
             }
             // update the value from txc-file with values from IR (if they exists)
             List<TextComment> txcFileComments = reportImage.GetTextComments();
@@ -478,8 +478,6 @@ namespace NewReport.Objects
                 {
                     if (string.Compare(labelTxc, comment.CommentLabel, true) == 0)
                     {
-                        // This writes into the shared template instance, so later rebuilds start
-                        // from values taken from a previous image.
                         comment.CommentValue = valueTxc;
                         newComment = false;
                         break;
