@@ -102,7 +102,8 @@ namespace FreePanoramaTool.GUI.UserControls
         private List<AssociatedImage> _assImages = new List<AssociatedImage>();
 
         /// <summary>
-        /// A copy of the grouped pictures, for the UI thread to read while workers still add.
+        /// A copy of the grouped pictures, taken once per lookup, for the UI thread to read while
+        /// workers still add.
         /// </summary>
         private AssociatedImage[] GetAssImages()
         {
@@ -149,8 +150,9 @@ namespace FreePanoramaTool.GUI.UserControls
 
             // linkedId stays Empty when the file is not in the list; since the list only holds
             // non-empty group ids, nothing then matches and the result is false.
+            AssociatedImage[] assImages = GetAssImages();
             Guid linkedId = Guid.Empty;
-            foreach (AssociatedImage ai in GetAssImages())
+            foreach (AssociatedImage ai in assImages)
             {
                 if (string.Compare(fileName, ai.FileName, true) == 0)
                 {
@@ -158,7 +160,7 @@ namespace FreePanoramaTool.GUI.UserControls
                     break;
                 }
             }
-            foreach (AssociatedImage ai in GetAssImages())
+            foreach (AssociatedImage ai in assImages)
             {
                 // The file itself is skipped, so a picture that is alone in its group does not
                 // count as linked.
@@ -173,7 +175,8 @@ namespace FreePanoramaTool.GUI.UserControls
         public void ShowLinkedImages(string fileName)
         {
             // With no grouped pictures known, nothing can be linked.
-            if (GetAssImages().Length == 0)
+            AssociatedImage[] assImages = GetAssImages();
+            if (assImages.Length == 0)
             {
                 return;
             }
@@ -189,7 +192,7 @@ namespace FreePanoramaTool.GUI.UserControls
             }
 
             Guid linkedId = Guid.Empty;
-            foreach (AssociatedImage ai in GetAssImages())
+            foreach (AssociatedImage ai in assImages)
             {
                 if (string.Compare(fileName, ai.FileName, true) == 0)
                 {
@@ -197,7 +200,7 @@ namespace FreePanoramaTool.GUI.UserControls
                     break;
                 }
             }
-            foreach (AssociatedImage ai in GetAssImages())
+            foreach (AssociatedImage ai in assImages)
             {
                 if (linkedId == ai.GroupId && string.Compare(fileName, ai.FileName, true) != 0)
                 {
